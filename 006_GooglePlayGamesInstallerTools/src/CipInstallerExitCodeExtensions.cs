@@ -4,7 +4,7 @@ namespace Google.Play.Games.InstallerTools
     {
         /// <summary>
         /// Keeps the first failure code. A later code only replaces the existing code while it is
-        /// still Success.
+        /// still NoError.
         /// </summary>
         public static CipInstallerExitCode Or(this CipInstallerExitCode existingCode,
                                               CipInstallerExitCode newCode)
@@ -14,7 +14,7 @@ namespace Google.Play.Games.InstallerTools
 
         public static bool IsFailure(this CipInstallerExitCode errorCode)
         {
-            return errorCode != CipInstallerExitCode.Success;
+            return errorCode != CipInstallerExitCode.NoError;
         }
     }
 }

@@ -41,11 +41,11 @@ namespace Google.Play.Games.InstallerTools
                 // regex can match.
                 var args = $"/C dir /s /-c \"{topMostDirectory}\"";
 
-                // The three-second timeout with tree kill keeps a slow recursive listing on a
+                // The three-second timeout with a kill keeps a slow recursive listing on a
                 // large tree from stalling setup. Any failure drops to the drive fallback.
                 var result = await ProcessRunner.RunAsync(
-                                 cmdExe, args, redirectOutput: true, redirectError: true,
-                                 killProcessTree: true, timeout: _dirTimeout);
+                                 cmdExe, args, redirectStandardOutput: true, redirectStandardError: true,
+                                 timeout: _dirTimeout);
 
                 if (result.ExitCode != 0)
                 {

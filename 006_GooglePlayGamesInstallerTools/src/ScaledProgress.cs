@@ -64,9 +64,9 @@ namespace Google.Play.Games.InstallerTools
         /// <param name="stepSize">The size to use for the new step.</param>
         public void TrackNextStep(long stepSize)
         {
-            // The new step must fit in what remains: with overall 100 and 35 done, a step of 65 is
-            // allowed but 66 is not.
-            Require.True(stepSize + _sumCompletedSteps <= _overallSize,
+            // The new step must fit in what remains after the step being left: with overall 100
+            // and 35 done, a step of 65 is allowed but 66 is not.
+            Require.True(stepSize + _sumCompletedSteps + _currentStepSize <= _overallSize,
                 "Step size is larger than the remaining possible progress");
             Require.True(stepSize >= 0);
 

@@ -1,5 +1,6 @@
 using Google.Draroro.Utils;
 using Google.Play.Games.Logging;
+using Google.Protobuf;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
@@ -74,14 +75,14 @@ namespace Google.Draroro.Metrics
             {
                 // The library is loaded explicitly before the first interop call. This lets the
                 // interop layer resolve it from the path chosen above.
-                _recorderLibHModule = SystemNative.Kernel32NativeMethods.LoadLibrary(dllFile);
+                _recorderLibHModule = Google.Draroro.Utils.SystemNative.Kernel32NativeMethods.LoadLibrary(dllFile);
                 _log.Debug($"Recorder library loaded; HModule={_recorderLibHModule.ToInt64():X}");
 
                 _log.Debug($"Initializing Log Source: {logSource} and BattestarClientInfo: {clientInfo}");
                 var clientInfoProto = clientInfo.ToByteArray();
                 // The client info is handed over as serialized protobuf bytes together with their
                 // length.
-                MetricsRecorderInterop.InitializeRecorder(logSource, clientInfoProto, clientInfoProto.Length);
+                InitializeNativeRecorder(logSource, clientInfoProto);
 
                 // This merge runs while the state is still not initialized. If it throws,
                 // MergeSessionInvariants reports a startup failure but swallows the exception, so
@@ -121,6 +122,16 @@ namespace Google.Draroro.Metrics
                    appDataVolume, releaseVersion, releaseChannel, windowsVersion
                )
           ) { }
+
+        /// <summary>
+        /// Mono binds a P/Invoke when it compiles the calling method, which for the constructor is
+        /// before LoadLibrary has run; this call sits in its own method so it binds afterwards.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void InitializeNativeRecorder(int logSource, byte[] clientInfoProto)
+        {
+            MetricsRecorderInterop.InitializeRecorder(logSource, clientInfoProto, clientInfoProto.Length);
+        }
 
         #region Utility functions to help set up SessionStart
 
@@ -826,7 +837,7 @@ namespace Google.Draroro.Metrics
                     // FreeLibrary is called until it fails, which drops every reference count on
                     // the module, including any extra loads. A count of 1 means only this class's
                     // own load was held.
-                    while (SystemNative.Kernel32NativeMethods.FreeLibrary(localCopyOfHandle))
+                    while (Google.Draroro.Utils.SystemNative.Kernel32NativeMethods.FreeLibrary(localCopyOfHandle))
                     {
                         ++freeLibraryCount;
                     }

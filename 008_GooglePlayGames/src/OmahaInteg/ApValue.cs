@@ -14,6 +14,8 @@ namespace Google.Play.Games.OmahaInteg
 
         private const string AutoUpdateDisabledPrefix = "aud-";
         private const string OemPreinstallPrefix = "oem-";
+        private const string ThinstallerPrefix = "thin-";
+        private const string EmulatorConversionPrefix = "ecs-";
         private const char SectionDelimiter = ',';
 
         private ApValue()
@@ -33,6 +35,10 @@ namespace Google.Play.Games.OmahaInteg
         public string AdditionalInstallData { get; set; }
 
         public bool IsAutoUpdateDisabledLegacy { get; set; }
+
+        public InstallVariant InstallVariant { get; set; }
+
+        public EmulatorConversionState EcsState { get; set; }
         
 
         /// <param name="rawAp">The raw string from ClientState registry key.</param>
@@ -69,6 +75,8 @@ namespace Google.Play.Games.OmahaInteg
             // A legacy prefix is only recognised after any "aud-" prefix has been removed.
             bool isAutoUpdateDisabledLegacy = TryTrimPrefix(ref tags, LegacyAutoUpdateDisabledPrefix);
             bool isOemPreinstall = TryTrimPrefix(ref tags, OemPreinstallPrefix);
+            instance.InstallVariant = TryTrimPrefix(ref tags, ThinstallerPrefix) ? InstallVariant.Thinstaller : InstallVariant.Default;
+            instance.EcsState = TryTrimPrefix(ref tags, EmulatorConversionPrefix) ? EmulatorConversionState.Enabled : EmulatorConversionState.Unspecified;
 
             instance.IsAutoUpdateEnabled = !(isAutoUpdateDisabled || isAutoUpdateDisabledLegacy);
             instance.IsAutoUpdateDisabledLegacy = isAutoUpdateDisabledLegacy;
@@ -107,6 +115,16 @@ namespace Google.Play.Games.OmahaInteg
             if (IsOemPreinstall)
             {
                 rawApBuilder.Append(OemPreinstallPrefix);
+            }
+
+            if (InstallVariant == InstallVariant.Thinstaller)
+            {
+                rawApBuilder.Append(ThinstallerPrefix);
+            }
+
+            if (EcsState == EmulatorConversionState.Enabled)
+            {
+                rawApBuilder.Append(EmulatorConversionPrefix);
             }
 
             // A null Cohort appends nothing.

@@ -65,9 +65,12 @@ namespace Google.Play.Games.OmahaInteg
             IAppCommandWeb appCommandObject = null;
             try
             {
+                // UPDATER_SERVICE_TYPE names a managed stand-in for the updater where there is no COM.
+                string standInType = Environment.GetEnvironmentVariable("UPDATER_SERVICE_TYPE");
                 googleUpdate3Object =
-                    (IGoogleUpdate3Web)Activator.CreateInstance(
-                        Marshal.GetTypeFromCLSID(new Guid("8A1D4361-2C08-4700-A351-3EAA9CBFF5E4")));
+                    (IGoogleUpdate3Web)Activator.CreateInstance(!string.IsNullOrEmpty(standInType)
+                        ? Type.GetType(standInType, true)
+                        : Marshal.GetTypeFromCLSID(new Guid("8A1D4361-2C08-4700-A351-3EAA9CBFF5E4")));
                 CheckNotNull(googleUpdate3Object, "Failed to connect to Google Update");
                 // The dynamic casts go through IDispatch, since the getters return plain IDispatch
                 // objects.
@@ -236,7 +239,7 @@ namespace Google.Play.Games.OmahaInteg
 
         private static void ReleaseComObject(object o)
         {
-            if (o != null)
+            if (o != null && Marshal.IsComObject(o))
             {
                 Marshal.ReleaseComObject(o);
             }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Google.Play.Games.Logging;
-using Google.Play.Games.Metrics;
+using Google.Draroro.Metrics;
 
 namespace Google.Play.Games.ReleaseInfo
 {
@@ -28,7 +28,7 @@ namespace Google.Play.Games.ReleaseInfo
             // ENG_LOCAL overrides whatever Omaha reports.
             if (isEngLocal)
             {
-                return is3pDev ? ReleaseChannel.EngLocalLive : ReleaseChannel.EngLocal;
+                return is3pDev ? ReleaseChannel.DevLocal : ReleaseChannel.Local;
             }
 
             // is3pDev chooses the table. A channel missing from that table is not looked up in the
@@ -41,7 +41,7 @@ namespace Google.Play.Games.ReleaseInfo
             // None never reaches this point because both tables map it; only unlisted channels log
             // this warning.
             _log.Warn($"Can't map OmahaChannel '{omahaChannel}' to ReleaseChannel");
-            return is3pDev ? ReleaseChannel.UnknownLive : ReleaseChannel.Unknown;
+            return is3pDev ? ReleaseChannel.DevUnknown : ReleaseChannel.Unknown;
         }
 
         private static class OmahaToReleaseChannelMap
@@ -63,9 +63,9 @@ namespace Google.Play.Games.ReleaseInfo
                     { OmahaChannel.DogfoodCanary, ReleaseChannel.DogfoodCanary },
 
                     // Internal channels
-                    {OmahaChannel.InternalDaily, ReleaseChannel.InternalProdDaily},
-                    {OmahaChannel.InternalWeekly, ReleaseChannel.InternalProdWeekly},
-                    {OmahaChannel.InternalCandidate, ReleaseChannel.InternalProdCandidate},
+                    {OmahaChannel.InternalDaily, ReleaseChannel.InternalDaily},
+                    {OmahaChannel.InternalWeekly, ReleaseChannel.InternalWeekly},
+                    {OmahaChannel.InternalCandidate, ReleaseChannel.InternalCandidate},
                     {OmahaChannel.InternalProdMirror, ReleaseChannel.InternalProdMirror},
                     {OmahaChannel.InternalExperimental, ReleaseChannel.InternalExperimental},
 
@@ -84,28 +84,28 @@ namespace Google.Play.Games.ReleaseInfo
             /// <summary>
             /// Only the channels listed here have a Live form. Beta, EarlyAccess, Teamfood,
             /// InternalExperimental and the TestingProd and TestingInternal channels fall through
-            /// to UnknownLive.
+            /// to DevUnknown.
             /// </summary>
             private static readonly IDictionary<OmahaChannel, ReleaseChannel> OmahaToDevReleaseChannel =
                 new Dictionary<OmahaChannel, ReleaseChannel>
                 {
-                    // Map None => UnknownLive
-                    { OmahaChannel.None, ReleaseChannel.UnknownLive },
+                    // Map None => DevUnknown
+                    { OmahaChannel.None, ReleaseChannel.DevUnknown },
 
                     //3p channels
-                    { OmahaChannel.Prod, ReleaseChannel.ProdLive},
-                    { OmahaChannel.Dogfood, ReleaseChannel.DogfoodLive},
-                    { OmahaChannel.DogfoodCanary, ReleaseChannel.DogfoodCanaryLive },
+                    { OmahaChannel.Prod, ReleaseChannel.Dev},
+                    { OmahaChannel.Dogfood, ReleaseChannel.DevDogfood},
+                    { OmahaChannel.DogfoodCanary, ReleaseChannel.DevDogfoodCanary },
 
                     // Internal channels
-                    {OmahaChannel.InternalDaily, ReleaseChannel.InternalProdDailyLive},
-                    {OmahaChannel.InternalWeekly, ReleaseChannel.InternalProdWeeklyLive},
-                    {OmahaChannel.InternalCandidate, ReleaseChannel.InternalProdCandidateLive},
-                    {OmahaChannel.InternalProdMirror, ReleaseChannel.InternalProdMirrorLive},
+                    {OmahaChannel.InternalDaily, ReleaseChannel.DevInternalDaily},
+                    {OmahaChannel.InternalWeekly, ReleaseChannel.DevInternalWeekly},
+                    {OmahaChannel.InternalCandidate, ReleaseChannel.DevInternalCandidate},
+                    {OmahaChannel.InternalProdMirror, ReleaseChannel.DevInternalProdMirror},
 
                     // Testing Dev Channels
-                    {OmahaChannel.TestingDev, ReleaseChannel.TestingDevLive},
-                    {OmahaChannel.TestingDevDaily, ReleaseChannel.TestingDevLive},
+                    {OmahaChannel.TestingDev, ReleaseChannel.DevTesting},
+                    {OmahaChannel.TestingDevDaily, ReleaseChannel.DevTesting},
                 };
 
             public static bool TryGetValue(OmahaChannel channel, out ReleaseChannel releaseChannel, bool is3pdev)

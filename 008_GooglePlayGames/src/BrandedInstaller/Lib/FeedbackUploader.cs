@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Google.Play.Gateway.Adapter.Battlestar.V1.Proto;
-using Google.Play.Gateway.Adapter.Battlestar.V1.Proto.PlayGatewayBattlestarService;
+using static Google.Play.Gateway.Adapter.Battlestar.V1.Proto.PlayGatewayBattlestarService;
 using Google.Play.Games.Gateway;
 using Google.Play.Games.Logging;
 using Google.Play.Games.ReleaseInfo;
@@ -36,7 +36,9 @@ namespace Google.Play.Games.BrandedInstaller.Lib
             // gRPC metadata keys ending in "-bin" carry binary values, which the serialized client
             // context needs.
             var metadata = new Dictionary<string, byte[]> { { ClientContextExtensionKey, clientContext.ToByteArray() } };
-            _endpoint = "feedback-api.example";
+            // FEEDBACK_GATEWAY_ENDPOINT ("host:port") points the uploader at another gateway, such as
+            // the stand-in in stubs/FeedbackServer.
+            _endpoint = Environment.GetEnvironmentVariable("FEEDBACK_GATEWAY_ENDPOINT") ?? "feedback-api.example";
             // The channel is built on the first upload, not here. A new one is built for each
             // Initialize call.
             _client = new Lazy<PlayGatewayBattlestarServiceClient>(() =>

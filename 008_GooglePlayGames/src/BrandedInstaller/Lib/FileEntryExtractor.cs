@@ -33,7 +33,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib
                 var fileEntries = await Task.Run(() => FileEntryExtraction.ParseFileEntries(_expectedEntryNames));
 
                 _log.Info("Extracting file entries");
-                await FileEntryExtraction.ExtractAppendedFilesAsync(fileEntries.Values, destFolder);
+                await FileEntryExtraction.ExtractAppendedFilesAsync(fileEntries.Values, destFolder, null);
             }
             catch (Exception e)
             {

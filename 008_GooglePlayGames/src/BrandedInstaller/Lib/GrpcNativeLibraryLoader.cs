@@ -17,6 +17,12 @@ namespace Google.Play.Games.BrandedInstaller.Lib
         private const string GrpcExtDll = "grpc_csharp_ext.x64.dll";
         private static readonly Logger _log = Logger.ForEnclosingType();
         private IntPtr _grpcCSharpExtHModule;
+        private readonly IKernel32NativeMethods _kernel32NativeMethods;
+
+        public GrpcNativeLibraryLoader(IKernel32NativeMethods kernel32NativeMethods)
+        {
+            _kernel32NativeMethods = kernel32NativeMethods;
+        }
 
         public async Task<bool> TryExtractGrpcDllFromCosturaResourceAsync(string destFolder)
         {
@@ -34,7 +40,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib
                 using var fileStream = File.Create(filePath);
                 await decompressStream.CopyToAsync(fileStream);
 
-                _grpcCSharpExtHModule = Kernel32NativeMethods.LoadLibrary(filePath);
+                _grpcCSharpExtHModule = _kernel32NativeMethods.LoadLibrary(filePath);
 
                 // Set only when extraction reaches this point. On the fallback path the override
                 // is left unchanged.
@@ -68,7 +74,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib
                     // This library might get loaded multiple times, we should free as many times as it's been loaded
                     int freeCount = 0;
                     // Loops until FreeLibrary reports failure.
-                    while (Kernel32NativeMethods.FreeLibrary(grpcCSharpExtHModule))
+                    while (_kernel32NativeMethods.FreeLibrary(grpcCSharpExtHModule))
                     {
                         freeCount++;
                     }

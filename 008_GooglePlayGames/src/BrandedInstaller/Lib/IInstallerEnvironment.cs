@@ -1,5 +1,5 @@
 using Google.Draroro.Shared.V1;
-using Google.Play.Games.Metrics;
+using Google.Draroro.Metrics;
 using Google.Play.Games.ReleaseInfo;
 
 namespace Google.Play.Games.BrandedInstaller.Lib

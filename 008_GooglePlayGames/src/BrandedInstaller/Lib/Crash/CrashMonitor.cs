@@ -36,11 +36,14 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Crash
         private IntPtr _crashReportLibHModule = IntPtr.Zero;
         private bool _monitoring;
         private readonly ICrashReporter _crashReporter;
+        private readonly IKernel32NativeMethods _kernel32NativeMethods;
 
-        public CrashMonitor(ICrashReporter crashReporter, IInstallerEnvironment installerEnvironment)
+        public CrashMonitor(ICrashReporter crashReporter, IInstallerEnvironment installerEnvironment,
+                            IKernel32NativeMethods kernel32NativeMethods)
         {
             _installerEnvironment = installerEnvironment;
             _crashReporter = Require.NotNull(crashReporter);
+            _kernel32NativeMethods = kernel32NativeMethods;
         }
 
         /// <summary>
@@ -66,7 +69,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Crash
                 }
 
                 // Kept so Dispose can free it. It stays zero when loading is skipped or throws.
-                _crashReportLibHModule = Kernel32NativeMethods.LoadLibrary(libPath);
+                _crashReportLibHModule = _kernel32NativeMethods.LoadLibrary(libPath);
             }
             catch (Exception e)
             {
@@ -145,7 +148,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Crash
             {
                 // Multiple FreeLibrary calls may be required if other code has called LoadLibrary for this module.
                 // For instance Breakpad handler calls in the C# Crash lib, and DotNet PInvokeStubForCalliExecutor 
-                while (Kernel32NativeMethods.FreeLibrary(hModule))
+                while (_kernel32NativeMethods.FreeLibrary(hModule))
                 {
                 };
             }

@@ -144,9 +144,9 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                         return (int)runnerResult;
                     }
 
-                    // Compared with true explicitly, so a false value skips the folder permission
-                    // step.
-                    if (_installRequest.Configs.EnforceSecureCustomInstallLocation == true)
+                    // Compared with true explicitly, so a false value or a request without configs
+                    // skips the folder permission step.
+                    if (_installRequest.Configs?.EnforceSecureCustomInstallLocation == true)
                     {
                         runnerResult = SetInstallFolderPermissions(_installRequest.Configs.InstallFolder);
                         if (runnerResult != B2i2InstallerExitCode.Success)
@@ -165,7 +165,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
             catch (Exception e)
             {
                 _crashMonitor.SimulateCrash("Elevated process generic failure", e);
-                return (int)B2i2InstallerExitCode.UnspecifiedError;
+                return (int)B2i2InstallerExitCode.GenericFailure;
             }
         }
 
@@ -179,14 +179,14 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                 using (var connectionTimeoutTokenSource = new CancellationTokenSource())
                 {
                     // A single 30 second budget covers both the pipe connect and waiting for the
-                    // InstallRequest, so a silent launcher yields IpcTimeout instead of hanging.
+                    // InstallRequest, so a silent launcher yields ConnectionTimeout instead of hanging.
                     connectionTimeoutTokenSource.CancelAfter(TimeSpan.FromSeconds(30));
 
                     await pipeStream.ConnectAsync(connectionTimeoutTokenSource.Token);
 
                     _ipcDispatcher = _dispatcherService.GetIpcDispatcher(pipeStream, pipeStream);
                     // Invalidation cancels _ipcInvalidatedTokenSource, which ends the polling
-                    // delay in InstallAsync and maps to IpcInvalidated.
+                    // delay in InstallAsync and maps to Disconnected.
                     _ipcDispatcher.Invalidated += HandleIpcInvalidated;
                     var installRequestSource = new TaskCompletionSource<InstallRequest>();
 
@@ -206,19 +206,19 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                     _ipcDispatcher.StartHandshake();
                     // This side starts the exchange and waits for the launcher to push the
                     // InstallRequest; cancellation from the timeout surfaces as
-                    // OperationCanceledException and becomes IpcTimeout.
+                    // OperationCanceledException and becomes ConnectionTimeout.
                     _installRequest = await installRequestSource.WaitAsOwnerAsync(connectionTimeoutTokenSource.Token);
                     return B2i2InstallerExitCode.Success;
                 }
             }
             catch (OperationCanceledException)
             {
-                return B2i2InstallerExitCode.IpcTimeout;
+                return B2i2InstallerExitCode.ConnectionTimeout;
             }
             catch (Exception e)
             {
                 _crashMonitor.SimulateCrash("Elevated process connect failure", e);
-                return B2i2InstallerExitCode.UnspecifiedError;
+                return B2i2InstallerExitCode.GenericFailure;
             }
         }
 
@@ -268,13 +268,13 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                             ExitCode = result.ExitCode
                         }
                     });
-                    return B2i2InstallerExitCode.InstallingOmahaFailed;
+                    return B2i2InstallerExitCode.InstallOmahaError;
                 }
             }
             catch (Exception e)
             {
                 _crashMonitor.SimulateCrash("Elevated process install omaha failure", e);
-                return B2i2InstallerExitCode.UnspecifiedError;
+                return B2i2InstallerExitCode.GenericFailure;
             }
 
             return B2i2InstallerExitCode.Success;
@@ -304,15 +304,15 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                     apValue.AdditionalInstallData = _installRequest.AdditionalOmahaApData;
                 }
 
-                // Cohort2 turns on both the thinstaller variant and emulator conversion; Cohort1
+                // Enabled turns on both the thinstaller variant and emulator conversion; Control
                 // turns on emulator conversion only. Unspecified and any other value leave both
                 // unchanged.
-                if (_thinstallerExperimentState == Thinstaller.Cohort2)
+                if (_thinstallerExperimentState == Thinstaller.Enabled)
                 {
                     apValue.InstallVariant = InstallVariant.Thinstaller;
                     apValue.EcsState = EmulatorConversionState.Enabled;
                 }
-                else if (_thinstallerExperimentState == Thinstaller.Cohort1)
+                else if (_thinstallerExperimentState == Thinstaller.Control)
                 {
                     apValue.EcsState = EmulatorConversionState.Enabled;
                 }
@@ -359,11 +359,11 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
             }
             catch when (installCancelToken.IsCancellationRequested)
             {
-                return B2i2InstallerExitCode.CanceledUserCanceled;
+                return B2i2InstallerExitCode.Canceled;
             }
             catch when (ipcInvalidationToken.IsCancellationRequested)
             {
-                return B2i2InstallerExitCode.IpcInvalidated;
+                return B2i2InstallerExitCode.Disconnected;
             }
             catch (COMException e)
             {
@@ -374,7 +374,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                         OmahaHResult = e.HResult
                     }
                 });
-                return B2i2InstallerExitCode.UnexpectedOmahaCOMException;
+                return B2i2InstallerExitCode.ComException;
             }
             catch (Exception e)
             {
@@ -386,7 +386,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                     }
                 });
                 _crashMonitor.SimulateCrash("Elevated process install product failure", e);
-                return B2i2InstallerExitCode.UnspecifiedError;
+                return B2i2InstallerExitCode.GenericFailure;
             }
             finally
             {
@@ -457,7 +457,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                         }
                     });
                     break;
-                case OmahaUpdateStatus.Installed:
+                case OmahaUpdateStatus.InstallComplete:
                     SendInstallationStateChanged(new InstallStatusChangedRequest
                     {
                         InstallationCompletedSuccessfullyState = new InstallationCompletedSuccessfullyState
@@ -467,21 +467,21 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                     });
                     exitCode = B2i2InstallerExitCode.Success;
                     return false;
-                case OmahaUpdateStatus.NotUpdated:
+                case OmahaUpdateStatus.NoUpdate:
                     SendInstallationStateChanged(new InstallStatusChangedRequest
                     {
                         TerminatedWithNoUpdateState = new TerminatedWithNoUpdateState()
                     });
-                    exitCode = B2i2InstallerExitCode.UpdateCheckFailedNoUpdate;
+                    exitCode = B2i2InstallerExitCode.NoUpdate;
                     return false;
-                case OmahaUpdateStatus.Failed:
+                case OmahaUpdateStatus.Error:
                     if (updateState.IsCanceled)
                     {
                         SendInstallationStateChanged(new InstallStatusChangedRequest
                         {
                             InstallationCanceledState = new InstallationCanceledState()
                         });
-                        exitCode = B2i2InstallerExitCode.CanceledUserCanceled;
+                        exitCode = B2i2InstallerExitCode.Canceled;
                         return false;
                     }
 
@@ -505,7 +505,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                             };
                             break;
                         case NativeMethods.GOOPDATE_E_APP_USING_EXTERNAL_UPDATER:
-                            exitCode = B2i2InstallerExitCode.ExternalUpdater;
+                            exitCode = B2i2InstallerExitCode.ExternalUpdaterError;
                             installFailureStateChange = new InstallStatusChangedRequest
                             {
                                 TerminatedWithExternalUpdaterState = new TerminatedWithExternalUpdaterState()
@@ -568,7 +568,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
             }
             catch
             {
-                return B2i2InstallerExitCode.ConfigWriteFailed;
+                return B2i2InstallerExitCode.ConfigUpdateFailed;
             }
         }
 
@@ -667,7 +667,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                                           ?? localHklmView.CreateSubKey(_installerEnvironment.ProgramRegistryKeyPath);
                     if (partnershipsKey == null)
                     {
-                        return B2i2InstallerExitCode.WriteBattlestarIdFailed;
+                        return B2i2InstallerExitCode.RegistryWriteFailed;
                     }
 
                     // Stored under the program key; a missing key is created first. A failure here
@@ -678,7 +678,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
             }
             catch
             {
-                return B2i2InstallerExitCode.WriteBattlestarIdFailed;
+                return B2i2InstallerExitCode.RegistryWriteFailed;
             }
         }
 
@@ -692,7 +692,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                 installFolder, new List<string> { CustomInstallLocationUserAppDataFolderName });
             if (!(createAndSetResult && checkPermissionsResult))
             {
-                return B2i2InstallerExitCode.SetReadWritePermissionsToCustomInstallLocationFail;
+                return B2i2InstallerExitCode.SetCustomInstallLocationPermissionsFailed;
             }
 
             return B2i2InstallerExitCode.Success;

@@ -1,5 +1,5 @@
 using System;
-using Google.Play.Games.Metrics;
+using Google.Draroro.Metrics;
 
 namespace Google.Play.Games.BrandedInstaller.Lib.Metrics
 {

@@ -1,4 +1,4 @@
-using Google.Play.Games.Metrics;
+using Google.Draroro.Metrics;
 
 namespace Google.Play.Games.BrandedInstaller.Lib.Metrics {
     /// <summary>

@@ -5,7 +5,7 @@ using Google.Draroro.Shared.V1;
 using Google.Draroro.Utils.Timing;
 using Google.Play.Games.DIUtils;
 using Google.Play.Games.Logging;
-using Google.Play.Games.Metrics;
+using Google.Draroro.Metrics;
 
 namespace Google.Play.Games.BrandedInstaller.Lib.Metrics;
 
@@ -45,7 +45,7 @@ public class RecorderManager
   {
     var clientInfo = new BattlestarClientInfo
     {
-      BattlestarClientType = BattlestarClientInfo.Types.BattlestarClientType.InstallerTray,
+      BattlestarClientType = BattlestarClientInfo.Types.BattlestarClientType.Installer,
       BuildVersion = "26.5.634.0"
     };
 

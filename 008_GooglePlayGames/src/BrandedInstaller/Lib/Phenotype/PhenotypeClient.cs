@@ -6,7 +6,7 @@ using Google.Draroro.Utils;
 using Google.Play.Games.BrandedInstaller.Lib.Metrics;
 using Google.Play.Games.InstallerPhenotype;
 using Google.Play.Games.Logging;
-using Google.Play.Games.Metrics;
+using Google.Draroro.Metrics;
 
 namespace Google.Play.Games.BrandedInstaller.Lib.Phenotype {
     /// <summary>
@@ -36,6 +36,11 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Phenotype {
         private EventCallback _eventCallback;
         private IMetricsRecorder _metricsRecorder;
         private IInstallerPhenotypeFlagOverrides _flagOverrides;
+        private readonly IInstallerPhenotypeLibrary _phenotypeLibrary;
+
+        public PhenotypeClient(IInstallerPhenotypeLibrary phenotypeLibrary) {
+            _phenotypeLibrary = phenotypeLibrary;
+        }
 
         /// <summary>
         /// Takes effect only if it is set before initialization applies the overrides; setting it
@@ -101,9 +106,9 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Phenotype {
                 // Kept in a field so the delegate passed to the native library stays reachable
                 // while the library may call it.
                 _eventCallback = OnPhenotypeEvent;
-                var phenotypeLibrary = new InstallerPhenotypeLibrary();
+                var phenotypeLibrary = _phenotypeLibrary;
                 var clientInfo = new BattlestarClientInfo() {
-                    BattlestarClientType = BattlestarClientInfo.Types.BattlestarClientType.InstallerV2,
+                    BattlestarClientType = BattlestarClientInfo.Types.BattlestarClientType.Installer,
                     BuildVersion = "26.5.634.0",
                 };
                 // Runs the blocking library call on the thread pool so the awaiting caller, such

@@ -4,9 +4,10 @@ using System.Reflection;
 using Google.Draroro.Utils;
 using Google.Play.Games.BrandedInstaller.Lib.Metrics;
 using Google.Play.Games.BrandedInstaller.Lib.Properties;
+using Google.Play.Games.BrandedInstaller.Lib.Proto;
 using Google.Play.Games.InstallerTools;
 using Google.Play.Games.Logging;
-using Google.Play.Games.Metrics;
+using Google.Draroro.Metrics;
 using static Google.Play.Games.Logging.Logger;
 
 namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl;
@@ -60,22 +61,22 @@ public sealed class EndStateHandler : IEndStateHandler
                 FileName = completedState.EntryPointPath,
                 Arguments = completedState.FirstLaunchArguments
             });
-            _recorder.LogInstantEvent(BattlestarEventCode.InstallerLaunchProduct);
-            // Reaching Terminate with Ok only happens after Process.Start returns without
+            _recorder.LogInstantEvent(BattlestarEventCode.InstallerLaunchBattlestarSuccess);
+            // Reaching Terminate with Success only happens after Process.Start returns without
             // throwing.
-            state.Terminate = new TerminalState { ExitCode = B2i2InstallerExitCode.Ok };
+            state.Terminate = new TerminalState { ExitCode = B2i2InstallerExitCode.Success };
         }
         catch (Exception exception)
         {
             _log.Error($"Failed launching product: {exception}");
-            _recorder.LogInstantEvent(BattlestarEventCode.InstallerLaunchProductFailed);
+            _recorder.LogInstantEvent(BattlestarEventCode.InstallerLaunchBattlestarFailure);
             // A launch failure replaces the state with an error, so the user can then relaunch or
             // exit.
             state.Error = new ErrorState
             {
                 ErrorTitle = Resources.LaunchErrorTitle.Replace("{APP_NAME}", Resources.ApplicationName),
                 ErrorMessage = Resources.LaunchErrorBody,
-                ExitCode = B2i2InstallerExitCode.UnrecognizedError
+                ExitCode = B2i2InstallerExitCode.LaunchError
             };
         }
     }
@@ -94,7 +95,7 @@ public sealed class EndStateHandler : IEndStateHandler
                 FileName = Assembly.GetEntryAssembly()!.Location,
                 UseShellExecute = true
             });
-            _recorder.LogInstantEvent(BattlestarEventCode.InstallerRelaunchFromError);
+            _recorder.LogInstantEvent(BattlestarEventCode.InstallerRetryInstallSuccess);
             // The current instance ends with the original error's exit code once the new instance
             // has started.
             state.Terminate = new TerminalState { ExitCode = state.Error.ExitCode };
@@ -102,13 +103,13 @@ public sealed class EndStateHandler : IEndStateHandler
         catch (Exception exception)
         {
             _log.Error($"Failed to relaunch the installer: {exception}");
-            _recorder.LogInstantEvent(BattlestarEventCode.InstallerRelaunchFromErrorFailed);
+            _recorder.LogInstantEvent(BattlestarEventCode.InstallerRetryInstallFailure);
             // The replacement error has no title, and its exit code marks the relaunch failure
             // instead of the earlier error.
             state.Error = new ErrorState
             {
                 ErrorMessage = Resources.RelaunchError,
-                ExitCode = B2i2InstallerExitCode.ErrorRelaunchingInstaller
+                ExitCode = B2i2InstallerExitCode.RelaunchError
             };
         }
     }

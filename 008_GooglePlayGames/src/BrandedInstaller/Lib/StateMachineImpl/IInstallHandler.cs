@@ -1,8 +1,6 @@
 using System.Windows.Threading;
 using Google.Play.Games.BrandedInstaller.Lib.Proto;
 using Google.Play.Games.BrandedInstaller.Lib.Installing;
-using Google.Play.Games.DiagnosticsMessages;
-using Google.Play.Games.ErrorHandling;
 using Google.Play.Games.Gateway;
 using Google.Play.Games.InstallerTools;
 using Google.Play.Games.Logging;

@@ -2,10 +2,9 @@ using System.Runtime.CompilerServices;
 using Google.Play.Games.BrandedInstaller.Lib.Proto;
 using Google.Draroro.Utils.Ticks;
 using Google.Play.Games.BrandedInstaller.Lib.Metrics;
-using Google.Play.Games.ErrorHandling;
 using Google.Play.Games.InstallerTools;
 using Google.Play.Games.Logging;
-using Google.Play.Games.Metrics;
+using Google.Draroro.Metrics;
 using Google.Play.Games.ReleaseInfo;
 
 namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl

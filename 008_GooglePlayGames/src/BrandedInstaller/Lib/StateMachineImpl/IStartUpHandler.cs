@@ -4,7 +4,6 @@ using Google.Play.Games.BrandedInstaller.Lib.Metrics;
 using Google.Play.Games.BrandedInstaller.Lib.Ipc;
 using Google.Play.Games.BrandedInstaller.Lib.Launcher;
 using Google.Play.Games.BrandedInstaller.Lib.Phenotype;
-using Google.Play.Games.ErrorHandling;
 using Google.Play.Games.Logging;
 using System.Threading.Tasks;
 using Google.Draroro.Shared.V1;

@@ -21,7 +21,7 @@ using Google.Play.Games.BrandedInstaller.Lib.Protos;
 using Google.Play.Games.InstallerTools;
 using Google.Play.Games.Ipc;
 using Google.Play.Games.Logging;
-using Google.Play.Games.Metrics;
+using Google.Draroro.Metrics;
 using Microsoft.Win32;
 using static Google.Draroro.Utils.Check;
 using ExperimentState = Google.Draroro.Shared.V1.InstallerExperimentFlags.Types.Features.Types.Thinstaller.Types.ExperimentState;
@@ -92,10 +92,10 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
         // An existing install always counts as ExistingInstallFolder. Otherwise the fixed folder
         // is compared with the default to tell the default case from a custom one.
         _installerFolderType = beforeInstallState.HasExistingInstall
-            ? BattlestarInstallerFolderType.ExistingInstallFolder
+            ? BattlestarInstallerFolderType.Inherited
             : _installFolder == _installerEnvironment.DefaultInstallFolder
-                ? BattlestarInstallerFolderType.DefaultInstallFolder
-                : BattlestarInstallerFolderType.CustomInstallFolder;
+                ? BattlestarInstallerFolderType.Default
+                : BattlestarInstallerFolderType.Customized;
         _tag = beforeInstallState.Tag;
         _tempWorkspaceFolder = beforeInstallState.TempWorkspaceFolder;
         _battlestarWindowsId = beforeInstallState.BattlestarWindowsId;
@@ -134,9 +134,9 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
       if (IsRebootRequiredForFolder())
       {
         _log.Error($"Pending reboot operation detected for {_installFolder}. Blocking installation.");
-        _loggingHandler.LogInstallFailure(B2i2InstallerExitCode.BattlestarPendingRebootOperation);
+        _loggingHandler.LogInstallFailure(B2i2InstallerExitCode.RebootRequiredForFolder);
         SetError(
-            B2i2InstallerExitCode.BattlestarPendingRebootOperation,
+            B2i2InstallerExitCode.RebootRequiredForFolder,
             Resources.InstallationErrorTitle,
             ErrorMessages.RebootRequiredForReinstallToFolderText
                 .Replace("{TARGET_FOLDER}", _installFolder));
@@ -177,12 +177,12 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
       {
         // Unexpected failures during launch or request are logged, reported as a simulated crash,
         // and shown using the exception message.
-        _loggingHandler.LogInstallFailure(B2i2InstallerExitCode.NeedTenErrorCode);
+        _loggingHandler.LogInstallFailure(B2i2InstallerExitCode.GenericFailure);
         _crashMonitor.SimulateCrash(
             "Main process handle install failure",
             e);
         SetError(
-            B2i2InstallerExitCode.NeedTenErrorCode,
+            B2i2InstallerExitCode.GenericFailure,
             e.Message);
       }
     }
@@ -238,8 +238,8 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
           // Cancelling a UAC prompt as an admin user is reported with a separate exit code from
           // cancelling as a standard user.
           var exitCode = currentIdentity.IsAdmin()
-              ? B2i2InstallerExitCode.SpawnElevatedProcessCanceledUacApprovedErrorCode
-              : B2i2InstallerExitCode.SpawnElevatedProcessCanceledErrorCode;
+              ? B2i2InstallerExitCode.InstallerUacAdminFailed
+              : B2i2InstallerExitCode.InstallerUacNonAdminFailed;
 
           _loggingHandler.LogInstallFailure(exitCode);
           SetError(exitCode,
@@ -289,7 +289,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
         _log.Error($"Failed to wait on elevated process. {e}");
         // When the exit cannot be awaited or read, this code stands in, so the user still gets an
         // error instead of a silent hang.
-        exitCode = B2i2InstallerExitCode.SpawnWorkerProxyParentStillRunning;
+        exitCode = B2i2InstallerExitCode.WaitOnProcessFailed;
       }
 
       if (exitCode == B2i2InstallerExitCode.Success)
@@ -307,29 +307,23 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
         return;
       }
 
-      // Do not interrupt a long or infinitely long task which is under active
-      // progress.
       var state = _installerState.GetCurrentState().StateMachineStateCase;
-      // In these states the UI is still progressing or already done. An exit code alone must not
-      // overwrite that state with an error.
-      if (state is InstallerState.StateMachineStateOneofCase.Finished
-          or InstallerState.StateMachineStateOneofCase.Installing
+      // In these states the install is already done. An exit code alone must not overwrite that
+      // state with an error. Installing is not among them: the exited process sends nothing more.
+      if (state is InstallerState.StateMachineStateOneofCase.Terminate
           or InstallerState.StateMachineStateOneofCase.Completed)
       {
-        // The installation is not completed. But it is active. Just continue and
-        // let the installer finishes the work. If something goes wrong, the installation
-        // will be interrupted by the next IPC cycle. (Supposedly).
         return;
       }
 
-      if (exitCode == B2i2InstallerExitCode.SpawnWorkerProxyUserCancelled)
+      if (exitCode == B2i2InstallerExitCode.Canceled)
       {
         _loggingHandler.LogInstallCanceled();
-        SetError(B2i2InstallerExitCode.SpawnWorkerProxyUserCancelled,
+        SetError(B2i2InstallerExitCode.Canceled,
             errorTitle: Resources.InstallationCanceledMessage,
             errorMessage: null);
       }
-      else if (exitCode == B2i2InstallerExitCode.FailToSetCustomInstallLocationPermissions)
+      else if (exitCode == B2i2InstallerExitCode.SetCustomInstallLocationPermissionsFailed)
       {
         _loggingHandler.LogInstallFailure(exitCode);
         SetError(
@@ -348,7 +342,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
         // its number after "NN". The raw code also goes in errorCode so ErrorMappings can replace
         // the text.
         SetError(
-            exitCode: B2i2InstallerExitCode.NeedTenErrorCode,
+            exitCode: B2i2InstallerExitCode.GenericFailure,
             errorTitle: Resources.InstallationErrorTitle,
             errorMessage: Resources.InstallationUnknownErrorCode.Replace(
                 "{ERROR_CODE}",
@@ -402,17 +396,17 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
       var installingState = new InstallingState { Tag = _tag };
       switch (request.RequestStateCase)
       {
-        case InstallStatusChangedRequest.RequestStateOneofCase.GettingVerifyState:
+        case InstallStatusChangedRequest.RequestStateOneofCase.InstallationStartingState:
           installingState.CanCancel = false;
           installingState.WaitingToStartState = new();
           break;
-        case InstallStatusChangedRequest.RequestStateOneofCase.GettingInstallState:
+        case InstallStatusChangedRequest.RequestStateOneofCase.InstallingOmahaState:
           installingState.CanCancel = false;
           installingState.WaitingToStartState = new();
           _loggingHandler.EnsureInstallOmahaStartedLogged();
           break;
-        case InstallStatusChangedRequest.RequestStateOneofCase.GettingUninstallState:
-        case InstallStatusChangedRequest.RequestStateOneofCase.GettingInitializeState:
+        case InstallStatusChangedRequest.RequestStateOneofCase.ConnectingToOmahaState:
+        case InstallStatusChangedRequest.RequestStateOneofCase.WaitingToDownloadState:
           installingState.CanCancel = false;
           installingState.WaitingToStartState = new();
           _loggingHandler.EnsureInstallOmahaSuccessLogged();
@@ -427,7 +421,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             DownloadTimeRemainingMs = request.DownloadingState.DownloadTimeRemainingMs
           };
           break;
-        case InstallStatusChangedRequest.RequestStateOneofCase.WaitingToInstallAppState:
+        case InstallStatusChangedRequest.RequestStateOneofCase.WaitingToInstallState:
           _loggingHandler.EnsureDownloadBattlestarSuccessLogged();
           installingState.WaitingToInstallAppState = new();
           break;
@@ -463,17 +457,17 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
           _installCompleted.TrySetResult(true);
           ResetIpcDispatcher();
           return;
-        case InstallStatusChangedRequest.RequestStateOneofCase.TerminatedWithUnknownReasonState:
-          _loggingHandler.LogInstallFailure(B2i2InstallerExitCode.NoOmaha2InstallUpdate);
+        case InstallStatusChangedRequest.RequestStateOneofCase.TerminatedWithNoUpdateState:
+          _loggingHandler.LogInstallFailure(B2i2InstallerExitCode.NoUpdate);
           SetError(
-              B2i2InstallerExitCode.NoOmaha2InstallUpdate,
+              B2i2InstallerExitCode.NoUpdate,
               errorTitle: Resources.InstallationErrorTitle,
               errorMessage: Resources.InstallationErrorNoUpdateMessage);
           return;
         case InstallStatusChangedRequest.RequestStateOneofCase.TerminatedWithExceptionState:
-          _loggingHandler.LogFailureWithImpliedTiming(B2i2InstallerExitCode.NeedTenErrorCode);
+          _loggingHandler.LogFailureWithImpliedTiming(B2i2InstallerExitCode.GenericFailure);
           SetError(
-              B2i2InstallerExitCode.NeedTenErrorCode,
+              B2i2InstallerExitCode.GenericFailure,
               errorTitle: Resources.InstallationErrorTitle,
               errorMessage: request.TerminatedWithExceptionState.ExceptionMessage);
           return;
@@ -481,7 +475,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
           var hResult = request.TerminatedWithOmahaErrorState.OmahaHResult;
           _loggingHandler.LogOmahaFailureWithImpliedTiming(hResult);
           SetError(
-              B2i2InstallerExitCode.NeedFourErrorCode,
+              B2i2InstallerExitCode.OmahaError,
               errorTitle: Resources.InstallationErrorTitle,
               errorMessage: Resources.InstallationUnknownErrorCode.Replace(
                   "{ERROR_CODE}",
@@ -493,7 +487,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
           var exitCode = request.TerminatedWithInstallOmahaErrorState.ExitCode;
           _loggingHandler.LogInstallOmahaFailure(exitCode);
           SetError(
-              B2i2InstallerExitCode.NeedSevenErrorCode,
+              B2i2InstallerExitCode.InstallOmahaError,
               errorTitle: Resources.InstallationErrorTitle,
               errorMessage: Resources.InstallationUnknownErrorCode.Replace(
                   "{ERROR_CODE}",
@@ -505,7 +499,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
           var cipInstallerExitCode = request.TerminatedWithInstallerErrorState.CipInstallerExitCode;
           _loggingHandler.LogInstallBattlestarFailure(cipInstallerExitCode);
           SetError(
-              B2i2InstallerExitCode.NeedFiveErrorCode,
+              B2i2InstallerExitCode.InstallerError,
               errorTitle: Resources.InstallationErrorTitle,
               errorMessage: request.TerminatedWithInstallerErrorState.InstallerErrorMessage
                   + " "
@@ -513,19 +507,19 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
               errorCode: cipInstallerExitCode,
               installerStageCode: "NC");
           return;
-        case InstallStatusChangedRequest.RequestStateOneofCase.TerminatedWithExternalUpdater:
-          _loggingHandler.LogFailureWithImpliedTiming(B2i2InstallerExitCode.NeedSixErrorCode);
+        case InstallStatusChangedRequest.RequestStateOneofCase.TerminatedWithExternalUpdaterState:
+          _loggingHandler.LogFailureWithImpliedTiming(B2i2InstallerExitCode.ExternalUpdaterError);
           SetError(
-              B2i2InstallerExitCode.NeedSixErrorCode,
+              B2i2InstallerExitCode.ExternalUpdaterError,
               errorTitle: Resources.InstallationErrorTitle,
               errorMessage: Resources.InstallationErrorExternalUpdaterMessage);
           return;
-        case InstallStatusChangedRequest.RequestStateOneofCase.UserCanceledDownloadState:
+        case InstallStatusChangedRequest.RequestStateOneofCase.InstallationCanceledState:
           _loggingHandler.LogInstallCanceled();
           SetError(
               errorTitle: Resources.InstallationCanceledMessage,
               errorMessage: null,
-              exitCode: B2i2InstallerExitCode.SpawnWorkerProxyUserCancelled,
+              exitCode: B2i2InstallerExitCode.Canceled,
               errorActionType: InstallerErrorActionType.CloseInstaller);
           return;
       }

@@ -4,7 +4,7 @@ using Google.Draroro.Utils;
 using Google.Play.Games.BrandedInstaller.Lib.Metrics;
 using Google.Play.Games.InstallerTools;
 using Google.Play.Games.Logging;
-using Google.Play.Games.Metrics;
+using Google.Draroro.Metrics;
 using Microsoft.Win32;
 
 namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
@@ -144,7 +144,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
         public void EnsureDownloadBattlestarStartedLogged()
         {
             EnsureLogged(Stage.DownloadBattlestarStarted,
-                BattlestarEventCode.InstallerInstallDownloadBattlestarStarted);
+                BattlestarEventCode.InstallerDownloadBattlestarStarted);
         }
 
         public void LogCancelRequested(long? bytesDownloaded)
@@ -188,7 +188,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             // even if the caller skipped a step.
             EnsureDownloadBattlestarStartedLogged();
             EnsureLogged(Stage.DownloadBattlestarSuccess,
-                BattlestarEventCode.InstallerInstallDownloadBattlestarSuccess);
+                BattlestarEventCode.InstallerDownloadBattlestarSuccess);
         }
 
         public void EnsureInstallBattlestarStartedLogged()
@@ -228,7 +228,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             var priorStage = (Stage)_stageValue.Value;
             var eventCode = priorStage switch
             {
-                Stage.DownloadBattlestarStarted => BattlestarEventCode.InstallerInstallDownloadBattlestarFailure,
+                Stage.DownloadBattlestarStarted => BattlestarEventCode.InstallerDownloadBattlestarFailure,
                 Stage.InstallBattlestarStarted => BattlestarEventCode.InstallerInstallBattlestarFailure,
                 _ => BattlestarEventCode.InstallerInstallFailure
             };
@@ -245,7 +245,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
 
         public void LogInstallCanceled()
         {
-            EnsureLogged(Stage.Completed, BattlestarEventCode.InstallerInstallCancelled);
+            EnsureLogged(Stage.Completed, BattlestarEventCode.InstallerInstallCanceled);
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ using Google.Play.Games.BrandedInstaller.Lib.Proto;
 using Google.Play.Games.Feedback;
 using Google.Play.Games.InstallerTools;
 using Google.Play.Games.Logging;
-using Google.Play.Games.Metrics;
+using Google.Draroro.Metrics;
 using Google.Play.Games.ReleaseInfo;
 using Google.Play.Games.WpfUtils;
 using Microsoft.Win32;
@@ -107,7 +107,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             if (logsSetUpResult != LogFileManager.Result.Success)
             {
                 _installerState.MutateError(
-                    B2i2InstallerExitCode.InstallerExitNoLog,
+                    B2i2InstallerExitCode.LoggingError,
                     Resources.StartupFailureTitle,
                     Resources.InstallationUnknownErrorCode.Replace(
                         "{ERROR_CODE}",
@@ -126,11 +126,11 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             if (!tempSetUpSucceeded)
             {
                 _installerState.MutateError(
-                    B2i2InstallerExitCode.InstallerExitNoTempSetup,
+                    B2i2InstallerExitCode.TemporaryWorkspaceError,
                     Resources.InstallationErrorTitle,
                     Resources.WriteDataFailedErrorMessage.Replace(
                         "{CODE}",
-                        ((int)B2i2InstallerExitCode.InstallerExitNoTempSetup) + ")"),
+                        ((int)B2i2InstallerExitCode.TemporaryWorkspaceError) + ")"),
                     InstallerErrorActionType.Exit);
                 return;
             }
@@ -145,7 +145,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             if (!filesExtractionSucceeded)
             {
                 _installerState.MutateError(
-                    B2i2InstallerExitCode.InstallerExitFailExtractPayloadFile,
+                    B2i2InstallerExitCode.FileExtractionError,
                     Resources.StartupFailureTitle,
                     Resources.FileExtractionErrorMessage,
                     InstallerErrorActionType.Exit);
@@ -182,7 +182,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             if (!IsInstallerUpToDate(tag))
             {
                 _installerState.MutateError(
-                    B2i2InstallerExitCode.InstallerExitOutOfDate,
+                    B2i2InstallerExitCode.InstallerOutOfDate,
                     Resources.InstallationErrorTitle,
                     Resources.InstallerOutOfDateErrorMessage,
                     InstallerErrorActionType.Exit);
@@ -215,15 +215,15 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             {
                 _log.Error("Recorder does not exist; cannot continue");
                 _installerState.MutateError(
-                    B2i2InstallerExitCode.InstallerExitNoLog,
+                    B2i2InstallerExitCode.LoggingError,
                     Resources.InstallationErrorTitle,
                     Resources.InstallationUnknownErrorCode.Replace(
                         "{ERROR_CODE}",
-                        $"NN{(int)B2i2InstallerExitCode.InstallerExitNoLog:D3}"),
+                        $"NN{(int)B2i2InstallerExitCode.LoggingError:D3}"),
                     InstallerErrorActionType.Exit);
                 return;
             }
-            _recorder.LogInstantEvent(BattlestarEventCode.BatLaunchStarted, CreateLaunchBattlestarRecordDetails(tag.DeepLink));
+            _recorder.LogInstantEvent(BattlestarEventCode.InstallerFirstHeartbeat, CreateLaunchBattlestarRecordDetails(tag.DeepLink));
 
             // Log if we failed to parse the embedded Omaha parameters as opposed to a blatent tester misconfigure.
             if (failedToParseTag)
@@ -242,8 +242,8 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             if (hasExistingInstall && existingOmahaAppId != tag.OmahaAppId)
             {
                 _recorder.LogInstantEventWithDescriptor(
-                    BattlestarEventCode.BatInstallerResultCode,
-                    (long)B2i2InstallerExitCode.InstallerExitUninstallRequired,
+                    BattlestarEventCode.InstallerStartedFailure,
+                    (long)B2i2InstallerExitCode.OmahaAppIdMismatchError,
                     new RecordDetails()
                     {
                         InstallerDetails = new BattlestarInstallerDetails()
@@ -256,7 +256,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
                     });
 
                 _installerState.MutateError(
-                    B2i2InstallerExitCode.InstallerExitUninstallRequired,
+                    B2i2InstallerExitCode.OmahaAppIdMismatchError,
                     Resources.UninstallationRequiredErrorTitle,
                     Resources.UninstallationRequiredErrorMessage,
                     InstallerErrorActionType.Exit);
@@ -269,12 +269,12 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
                 {
                     if (TryLaunch(launchCmd))
                     {
-                        _recorder.LogInstantEvent(BattlestarEventCode.BatLaunchEnded);
+                        _recorder.LogInstantEvent(BattlestarEventCode.InstallerImmediateLaunchBattlestarFromDeepLinkSuccess);
                         return;
                     }
                     else
                     {
-                        _recorder.LogInstantEvent(BattlestarEventCode.BatLaunchMisconfigured);
+                        _recorder.LogInstantEvent(BattlestarEventCode.InstallerImmediateLaunchBattlestarFromDeepLinkFailed);
                     }
                 }
             }
@@ -289,7 +289,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
                 {
                     _recorder.LogInstantEvent(BattlestarEventCode.BatInstallerRequiresWin10);
                     _installerState.MutateError(
-                        B2i2InstallerExitCode.InstallerExitRequiresWin10,
+                        B2i2InstallerExitCode.UnsupportedOldWindowsVersion,
                         ErrorMessages.WindowsVersionOutOfDateText,
                         ErrorMessages.UpdateToWindows10OrLaterText,
                         InstallerErrorActionType.Exit);
@@ -307,7 +307,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
                 {
                     _recorder.LogInstantEvent(BattlestarEventCode.BatInstallerRejectsWin10Version);
                     _installerState.MutateError(
-                        B2i2InstallerExitCode.InstallerExitWin10VersionIsUnsupported,
+                        B2i2InstallerExitCode.UnsupportedEarlyWindows10Version,
                         ErrorMessages.WindowsVersionOutOfDateText,
                         ErrorMessages.UpdateWindowsVersionText,
                         InstallerErrorActionType.Exit);
@@ -329,7 +329,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
                 {
                     _recorder.LogInstantEvent(BattlestarEventCode.BatInstallerRejectsFreeSpace);
                     _installerState.MutateError(
-                        B2i2InstallerExitCode.InstallerExitRejectsDiskSpace,
+                        B2i2InstallerExitCode.InsufficientDiskSpace,
                         ErrorMessages.NotEnoughStorageToContinueText,
                         ErrorMessages.Need10GBOfSpaceText,
                         InstallerErrorActionType.Exit);
@@ -344,7 +344,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             // An existing install keeps its registered folder; otherwise the environment default
             // is used.
             var installFolder = hasExistingInstall ? existingInstallFolder : _installerEnvironment.DefaultInstallFolder;
-            _recorder.LogInstantEvent(BattlestarEventCode.BatLaunchShowInstaller);
+            _recorder.LogInstantEvent(BattlestarEventCode.InstallerStartedSuccess);
             TransitionToBeforeInstall(tag, installFolder, hasExistingInstall, battlestarWindowsId);
         }
 
@@ -388,12 +388,12 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
                     tag.OmahaAppId,
                     tag.ReleaseChannel,
                     _installerEnvironment.IsDev)
-                : OmahaChannel.Undefined;
+                : OmahaChannel.None;
 
-            productReleaseChannel = productOmahaChannel != OmahaChannel.Undefined
+            productReleaseChannel = productOmahaChannel != OmahaChannel.None
                 ? ReleaseChannelConverter.GetReleaseChannel(
                     productOmahaChannel,
-                    fromBattlestar: false,
+                    isEngLocal: false,
                     _installerEnvironment.IsDev)
                 : unknownProduct;
 
@@ -431,13 +431,15 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             int year, month, date;
 
             var installerParams = tag.InstallerParams;
-            var topOfFunnelDate = installerParams?.AcquisitionInfo?.TopOfFunnelDate;
+            var topOfFunnelDate = installerParams?.AcquisitionInfo?.HasTopOfFunnelDate == true
+                ? installerParams.AcquisitionInfo.TopOfFunnelDate
+                : (int?)null;
             if (topOfFunnelDate != null)
             {
                 // TopOfFunnelDate is packed as yyyyMMdd, so 20240315 gives year 2024, month 3 and
                 // day 15; a value that forms no valid date is rejected by the DateTime constructor
                 // below.
-                var tofVal = tag.InstallerParams.AcquisitionInfo.TopOfFunnelDate.GetValueOrDefault();
+                var tofVal = topOfFunnelDate.Value;
                 year = tofVal / 10000;
                 month = (tofVal % 10000) / 100;
                 date = tofVal % 100;
@@ -697,19 +699,19 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             var windowClosedStage = _installerState.GetCurrentState().StateMachineStateCase switch
             {
                 InstallerState.StateMachineStateOneofCase.StartingUp
-                or InstallerState.StateMachineStateOneofCase.BeforeInstall => BattlestarInstallerWindowClosedStage.Beforeinstall,
-                InstallerState.StateMachineStateOneofCase.Installing => BattlestarInstallerWindowClosedStage.Installing,
-                InstallerState.StateMachineStateOneofCase.AfterInstall => BattlestarInstallerWindowClosedStage.Afterinstall,
-                _ => BattlestarInstallerWindowClosedStage.Stagetypeunknown,
+                or InstallerState.StateMachineStateOneofCase.BeforeInstall => BattlestarInstallerWindowClosedStage.BeforeInstall,
+                InstallerState.StateMachineStateOneofCase.Installing => BattlestarInstallerWindowClosedStage.DuringInstall,
+                InstallerState.StateMachineStateOneofCase.Completed => BattlestarInstallerWindowClosedStage.AfterInstall,
+                _ => BattlestarInstallerWindowClosedStage.Unknown,
             };
 
-            if (windowClosedStage is BattlestarInstallerWindowClosedStage.Stagetypeunknown)
+            if (windowClosedStage is BattlestarInstallerWindowClosedStage.Unknown)
             {
                 return;
             }
 
             _recorder?.LogInstantEvent(
-                BattlestarEventCode.BatInstallerWindowClosed, 
+                BattlestarEventCode.InstallerWindowClosed, 
                 new RecordDetails()
                 {
                     InstallerDetails = new BattlestarInstallerDetails

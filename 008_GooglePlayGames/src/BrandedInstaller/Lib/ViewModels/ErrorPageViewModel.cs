@@ -107,9 +107,9 @@ public class ErrorPageViewModel : NavigationAwareBindableBase
             ? ErrorMessages.DisplayErrorCodeText.Replace("{ERROR_CODE}", errorState.ErrorCode)
             : "";
 
-        // Retry offers "try again" as the primary action and "got it" (exit) as the secondary one;
+        // TryAgain offers "try again" as the primary action and "got it" (exit) as the secondary one;
         // every other action type shows only "got it" (exit).
-        if (errorState.ErrorActionType == InstallerErrorActionType.Retry)
+        if (errorState.ErrorActionType == InstallerErrorActionType.TryAgain)
         {
             ErrorCommandText = Resources.TryAgainButtonText;
             ErrorCommand = new RelayCommand(RelaunchInstaller);

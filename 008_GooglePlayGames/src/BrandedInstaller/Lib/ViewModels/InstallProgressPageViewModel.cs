@@ -167,7 +167,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
         {
             switch (installingState.InstallingStateCase)
             {
-                case InstallingState.InstallingStateOneofCase.WaitingForNetwork:
+                case InstallingState.InstallingStateOneofCase.WaitingToStartState:
                     _progressStopwatch.Start();
                     IsIndeterminateProgress = false;
                     UpdateInstallProgress(0.0);
@@ -223,7 +223,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
                         InstallStatusSubheader = "";
                     }
                     break;
-                case InstallingState.InstallingStateOneofCase.StartingInstall:
+                case InstallingState.InstallingStateOneofCase.WaitingToInstallAppState:
                     ResetProgressStopwatchOnceForInstallStage();
                     UpdateInstallProgress(0.0);
                     InstallStatus =

@@ -12,11 +12,9 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using Google.Draroro.Shared.V1;
 using Google.Play.Games.BrandedInstaller.Lib.Folder;
-using Google.Play.Games.BrandedInstaller.Lib.Instrumentation;
 using Google.Play.Games.BrandedInstaller.Lib.Launcher;
 using Google.Play.Games.BrandedInstaller.Lib.Phenotype;
 using Google.Play.Games.BrandedInstaller.Lib.Properties;
-using Google.Play.Games.Constants;
 using Google.Play.Games.Logging;
 using Google.Play.Games.Observables;
 using Google.Play.Games.WpfUtils.ViewModels;
@@ -124,7 +122,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
             IUrlLauncher urlLauncher,
             SendFeedbackButtonViewModel sendFeedbackButtonViewModel,
             Dispatcher mainThreadDispatcher,
-            IPhenotypeClient phenotypeClient)
+            IPhenotypeClient phenotypeClient, Metrics.IMetricsRecorder metricsRecorder)
         {
             _defaultInstallFolder = installerEnvironment.DefaultInstallFolder;
             _installerStateMachine = installerStateMachine;

@@ -14,7 +14,7 @@ using Google.Play.Games.Feedback.LogFilesCollectors;
 using Google.Play.Games.Feedback.LogFilesFinders;
 using Google.Play.Games.Gateway;
 using Google.Play.Games.Logging;
-using Google.Play.Games.Metrics;
+using Google.Draroro.Metrics;
 using Google.Play.Games.WpfUtils.ViewModels;
 using static Google.Play.Games.Logging.Logger;
 
@@ -38,12 +38,15 @@ public class SendFeedbackButtonViewModel : BindableBase
         IInstallerEnvironment installerEnvironment,
         FeedbackUploader feedbackUploader,
         IMetricsRecorder recorder,
-        Dispatcher mainThreadDispatcher)
+        Dispatcher mainThreadDispatcher, Phenotype.IPhenotypeClient phenotypeClient,
+        Google.Draroro.Utils.SystemNative.IKernel32NativeMethods kernel32NativeMethods)
     {
         SendFeedbackCommand = new RelayCommand(SendFeedback);
         var piiRedactor = new PiiRedactor();
         FeedbackViewModelProperties feedbackViewModelProperties = new();
-        using JobObject jobObject = new();
+        // Not disposed here: the collectors start their tools after the constructor returns. The job
+        // closes, killing any tool still running, when the installer ends.
+        JobObject jobObject = new();
         // The installer's name is taken as the last segment of its log directory and is used to
         // find its install and uninstall logs.
         string installerName = Path.GetFileName(installerEnvironment.LogDirectory)!;

@@ -88,11 +88,11 @@ public partial class MainWindow
                     _currentPage = _errorPage.Resolve();
                     _navigationController.NavigateTo(_currentPage);
                     break;
-                case InstallerState.StateMachineStateOneofCase.Initializing:
+                case InstallerState.StateMachineStateOneofCase.StartingUp:
                     _currentPage = _splashPage.Resolve();
                     _navigationController.NavigateTo(_currentPage);
                     break;
-                case InstallerState.StateMachineStateOneofCase.ReadyToInstall:
+                case InstallerState.StateMachineStateOneofCase.BeforeInstall:
                     _currentPage = _landingPage.Resolve();
                     _navigationController.NavigateTo(_currentPage);
                     break;
@@ -100,13 +100,13 @@ public partial class MainWindow
                     _currentPage = _installProgressPage.Resolve();
                     _navigationController.NavigateTo(_currentPage);
                     break;
-                case InstallerState.StateMachineStateOneofCase.ReadyToLaunch:
+                case InstallerState.StateMachineStateOneofCase.Completed:
                     _currentPage = _installCompletePage.Resolve();
                     _navigationController.NavigateTo(_currentPage);
                     break;
                 // _currentPage is cleared before Close so that no page view model can intercept
                 // and cancel a close the state machine itself requested; returning ends the loop.
-                case InstallerState.StateMachineStateOneofCase.Closing:
+                case InstallerState.StateMachineStateOneofCase.Terminate:
                     _currentPage = null;
                     Close();
                     return;

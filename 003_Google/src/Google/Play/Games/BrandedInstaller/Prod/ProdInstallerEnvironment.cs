@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Google.Draroro.Shared.V1;
 using Google.Play.Games.BrandedInstaller.Lib;
-using Google.Play.Games.Metrics;
+using Google.Draroro.Metrics;
 
 namespace Google.Play.Games.BrandedInstaller.Prod
 {

@@ -1,0 +1,8 @@
+namespace Google.Play.Games.CrashReport
+{
+    /// <inheritdoc cref="ICrashpadInterop"/>
+    public class CrashpadInterop : ICrashpadInterop
+    {
+        public string CrashReportingDll => Google.Draroro.CrashReport.CrashpadInterop.CrashReportingDll;
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using System.Threading.Tasks;
+using Google.Draroro.Utils;
+
+namespace Google.Play.Games.Feedback.LogFilesCollectors
+{
+    internal static class CollectorProcess
+    {
+        /// <summary>
+        /// Runs a system tool in <paramref name="jobObject"/>, so that it ends with the installer,
+        /// and kills it on cancellation.
+        /// </summary>
+        /// <returns>Its standard output.</returns>
+        /// <exception cref="InvalidOperationException">The tool exited with an error code.</exception>
+        internal static async Task<string> RunAsync(
+            JobObject jobObject, string fileName, string arguments, CancellationToken cancellationToken)
+        {
+            using var process = new Process
+            {
+                StartInfo = new ProcessStartInfo(fileName, arguments)
+                {
+                    UseShellExecute = false,
+                    CreateNoWindow = true,
+                    RedirectStandardOutput = true,
+                },
+                EnableRaisingEvents = true,
+            };
+            var exited = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            process.Exited += (_, _) => exited.TrySetResult(true);
+            process.Start();
+            try
+            {
+                jobObject.AddProcess(process);
+            }
+            catch
+            {
+                Kill(process);
+                throw;
+            }
+            Task<string> output = process.StandardOutput.ReadToEndAsync();
+            using (cancellationToken.Register(() => Kill(process)))
+            {
+                await exited.Task.ConfigureAwait(false);
+            }
+            cancellationToken.ThrowIfCancellationRequested();
+            string standardOutput = await output.ConfigureAwait(false);
+            if (process.ExitCode != 0)
+            {
+                throw new InvalidOperationException($"{fileName} exited with {process.ExitCode}");
+            }
+            return standardOutput;
+        }
+
+        private static void Kill(Process process)
+        {
+            try
+            {
+                process.Kill();
+            }
+            catch (InvalidOperationException)
+            {
+                // Already exited.
+            }
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Google.Play.Games.BrandedInstaller.Lib.Properties;
+using Xunit;
+
+namespace BrandedInstaller.Tests
+{
+    /// <summary>
+    /// The window's texts: the embedded .resx behind Resources and ErrorMessages, and the named
+    /// tokens the code replaces in them. ErrorMessages is internal, so it is reached by reflection.
+    /// </summary>
+    public class WindowTests
+    {
+        private static readonly Type ErrorMessages = typeof(Resources).Assembly.GetType(
+            "Google.Play.Games.BrandedInstaller.Lib.Properties.ErrorMessages.ErrorMessages", throwOnError: true);
+
+        private static string ErrorMessage(string name) =>
+            (string)ErrorMessages.GetProperty(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+
+        [Fact]
+        public void ResourcesAndErrorMessagesLoadWithTheirTokensReplaced()
+        {
+            string status = Resources.InstallationStage_Installing_Format.Replace("{PERCENT}", "42.0");
+            string code = ErrorMessage("DisplayErrorCodeText").Replace("{ERROR_CODE}", "NU8007000E");
+
+            Assert.Equal("Installing 42.0%", status);
+            Assert.Equal("Error Code: NU8007000E", code);
+        }
+
+        [Fact]
+        public void EveryKeyOfTheDesignersIsEmbedded()
+        {
+            var missing = new[] { typeof(Resources), ErrorMessages }
+                .SelectMany(designer => designer.GetProperties(
+                    BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                .Where(p => p.PropertyType == typeof(string))
+                .Where(p => string.IsNullOrEmpty((string)p.GetValue(null)))
+                .Select(p => p.DeclaringType.Name + "." + p.Name)
+                .ToList();
+
+            Assert.Empty(missing);
+        }
+
+        /// <summary>
+        /// Each token that the code replaces (or splits on, for the links) is in the text it reads.
+        /// </summary>
+        [Theory]
+        [InlineData("AvailableDiskSpaceFormat", "{AVAILABLE_SPACE}", "{TOTAL_SPACE}", "{FILE_SIZE}")]
+        [InlineData("DownloadSubheader", "{DOWNLOADED_BYTES}", "{TOTAL_BYTES}", "{TIME_REMAINING}")]
+        [InlineData("GameBrandedInstallerLearnMoreText", "{GPG_LEARN_MORE_LINK}")]
+        [InlineData("GigaBytes", "{GIGABYTES}")]
+        [InlineData("MegaBytes", "{MEGABYTES}")]
+        [InlineData("InstallationStage_Downloading_Format", "{PERCENT}")]
+        [InlineData("InstallationUnknownErrorCode", "{ERROR_CODE}")]
+        [InlineData("InstallLocationBrowserErrorMessageCustomLocationInsideProgramFiles", "{DEFAULT_INSTALL_FOLDER}")]
+        [InlineData("InstallLocationBrowserWarningMessageCustomInstallLocationFormat",
+            "{DEFAULT_INSTALL_FOLDER_FILE_SIZE_MB}", "{DEFAULT_INSTALL_FOLDER}")]
+        [InlineData("LaunchErrorTitle", "{APP_NAME}")]
+        [InlineData("MinutesRemaining", "{MINUTES}")]
+        [InlineData("SecondsRemaining", "{SECONDS}")]
+        [InlineData("SetCustomInstallLocationPermissionsFailedMessageFormat", "{DEFAULT_INSTALL_FOLDER}")]
+        [InlineData("TermsOfServiceText", "{GOOGLE_TOS_LINK}", "{GOOGLE_PLAY_TOS_LINK}", "{GOOGLE_PRIVACY_POLICY_LINK}")]
+        [InlineData("WriteDataFailedErrorMessage", "{CODE}")]
+        public void ResourceTextHoldsTheTokensTheCodeReplaces(string key, params string[] tokens)
+        {
+            string text = Resources.ResourceManager.GetString(key, Resources.Culture);
+
+            Assert.All(tokens, token => Assert.Contains(token, text));
+        }
+
+        [Fact]
+        public void RebootRequiredTextHoldsTheTargetFolderToken()
+        {
+            Assert.Contains("{TARGET_FOLDER}", ErrorMessage("RebootRequiredForReinstallToFolderText"));
+        }
+    }
+}
