@@ -339,11 +339,10 @@ int dump_status(int *pending, int *uploaded, int *skipped)
     if (d == NULL) {
         return 0;
     }
-    size_t id_length = strlen(client_id);
     struct dirent *e;
     while ((e = readdir(d)) != NULL) {
         size_t n = strlen(e->d_name);
-        if (n > 4 && strcmp(e->d_name + n - 4, ".txt") == 0 && n > id_length + 1 && e->d_name[id_length] == '-') {
+        if (n > 4 && strcmp(e->d_name + n - 4, ".txt") == 0) {
             (*pending)++;
         }
     }

@@ -105,8 +105,10 @@ namespace BrandedInstaller.Tests
             var handler = new InstallHandler(
                 state, new IpcDispatcherService(), new TestEnvironment(), new SameFolder(),
                 new NoLogging(), new NoCrashMonitor(), new DefaultFlags());
+            // Each process here outlives the start of the wait on it: Mono can read 259 (still active)
+            // as the exit code of a process caught at the moment it exits.
             var elevatedProcess = Process.Start(new ProcessStartInfo(
-                "/bin/sh", $"-c \"exit {(int)B2i2InstallerExitCode.SetCustomInstallLocationPermissionsFailed}\"")
+                "/bin/sh", $"-c \"sleep 0.3; exit {(int)B2i2InstallerExitCode.SetCustomInstallLocationPermissionsFailed}\"")
             {
                 UseShellExecute = false
             });
@@ -126,7 +128,7 @@ namespace BrandedInstaller.Tests
         {
             Directory.CreateDirectory(_workspace);
             var updaterSetup = Path.Combine(_workspace, "UpdaterSetup.exe");
-            File.WriteAllText(updaterSetup, "#!/bin/sh\nexit 3\n");
+            File.WriteAllText(updaterSetup, "#!/bin/sh\nsleep 0.3\nexit 3\n");
             Process.Start("chmod", $"+x \"{updaterSetup}\"").WaitForExit();
             var environment = new TestEnvironment();
             var pipeName = "ipc_tests_" + Guid.NewGuid();
