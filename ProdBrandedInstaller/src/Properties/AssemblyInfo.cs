@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests build the container as Program.Main does.
+[assembly: InternalsVisibleTo("BrandedInstaller.Tests")]
