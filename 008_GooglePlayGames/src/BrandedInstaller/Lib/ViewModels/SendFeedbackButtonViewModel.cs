@@ -38,7 +38,8 @@ public class SendFeedbackButtonViewModel : BindableBase
         IInstallerEnvironment installerEnvironment,
         FeedbackUploader feedbackUploader,
         IMetricsRecorder recorder,
-        Dispatcher mainThreadDispatcher, Phenotype.IPhenotypeClient phenotypeClient,
+        Dispatcher mainThreadDispatcher,
+        Phenotype.IPhenotypeClient phenotypeClient,
         Google.Draroro.Utils.SystemNative.IKernel32NativeMethods kernel32NativeMethods)
     {
         SendFeedbackCommand = new RelayCommand(SendFeedback);
