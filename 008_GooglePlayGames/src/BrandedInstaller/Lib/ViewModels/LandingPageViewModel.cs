@@ -122,7 +122,8 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
             IUrlLauncher urlLauncher,
             SendFeedbackButtonViewModel sendFeedbackButtonViewModel,
             Dispatcher mainThreadDispatcher,
-            IPhenotypeClient phenotypeClient, Metrics.IMetricsRecorder metricsRecorder)
+            IPhenotypeClient phenotypeClient,
+            Metrics.IMetricsRecorder metricsRecorder)
         {
             _defaultInstallFolder = installerEnvironment.DefaultInstallFolder;
             _installerStateMachine = installerStateMachine;
