@@ -1,11 +1,15 @@
 // Stand-in for the machine-wide updater service (an outside program reached through COM on Windows).
 // COM activation does not exist under Mono: OmahaContainer creates this class instead when the setting
 // UPDATER_SERVICE_TYPE names it ("UpdaterStandIn.UpdaterService, UpdaterStandIn"). It implements the
-// interfaces of GoogleUpdate3Lib/interfaces.cs and moves one app through check, download (with byte
-// counts and time left), install and completion, or into an error:
+// interfaces of GoogleUpdate3Lib/interfaces.cs (compiled against stubs/UpdaterInterfaces, bound to the
+// real library at run time) and moves one app through check, download (with byte counts and time left),
+// install and completion, or into an error:
 //   UPDATER_STANDIN_ROOT        folder that "installed" apps go to (default: the temp folder)
-//   UPDATER_STANDIN_ERROR_CODE  when set, the download ends in the error state with this code
-// On completion it writes the app's InstallerSuccessLaunchCmdLine value under the updater's ClientState key.
+//   UPDATER_STANDIN_ERROR_CODE  when set, the download ends in the error state with this code (decimal)
+// Each state lasts longer than the installer's 200 ms poll, so that every one of them is seen. The
+// "installed" app is <root>/<app id>/launch.exe, a text file that records the brand and ap it was given;
+// on completion its quoted path is written as the app's InstallerSuccessLaunchCmdLine value under the
+// updater's ClientState key.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -55,7 +59,7 @@ namespace UpdaterStandIn
     {
         private const uint TotalBytes = 64 * 1024 * 1024;
         private const int Steps = 8;
-        private static readonly TimeSpan StepTime = TimeSpan.FromMilliseconds(150);
+        private static readonly TimeSpan StepTime = TimeSpan.FromMilliseconds(250);
 
         private readonly string _appId;
         private readonly string _brand;
@@ -121,6 +125,8 @@ namespace UpdaterStandIn
 
         internal void Install() => Run(async token =>
         {
+            Set(new State { stateValue = 12 });
+            await Task.Delay(StepTime, token);
             for (int progress = 0; progress <= 100; progress += 25)
             {
                 Set(new State { stateValue = 13, installProgress = progress });
@@ -129,12 +135,13 @@ namespace UpdaterStandIn
 
             string folder = Path.Combine(
                 Environment.GetEnvironmentVariable("UPDATER_STANDIN_ROOT") ?? Path.GetTempPath(), _appId);
+            string launchFile = Path.Combine(folder, "launch.exe");
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "install.txt"), $"brand={_brand}\nap={_ap}\n");
+            File.WriteAllText(launchFile, $"brand={_brand}\nap={_ap}\n");
             using (var hklm = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
             using (var clientState = hklm.CreateSubKey("SOFTWARE\\WOW6432Node\\Google\\Update\\ClientState\\" + _appId))
             {
-                clientState.SetValue("InstallerSuccessLaunchCmdLine", $"\"{Path.Combine(folder, "launch.exe")}\"");
+                clientState.SetValue("InstallerSuccessLaunchCmdLine", $"\"{launchFile}\"");
             }
 
             Set(new State { stateValue = 14, installProgress = 100, completionMessage = "Installed" });
