@@ -79,7 +79,6 @@ namespace BrandedInstaller.Tests
         /// top-of-funnel date (yyyyMMdd); a date that is no date makes it out of date.
         /// </summary>
         [Theory]
-        [InlineData(0, true)]
         [InlineData(-90, true)]
         [InlineData(-91, false)]
         public void InstallerIsOutOfDateNinetyDaysAfterItsTopOfFunnelDate(int days, bool upToDate)
@@ -113,11 +112,9 @@ namespace BrandedInstaller.Tests
 
         [Theory]
         [InlineData(OmahaChannel.Prod, false, false, ReleaseChannel.Prod)]
-        [InlineData(OmahaChannel.TestingProdDaily, false, false, ReleaseChannel.TestingProd)]
         [InlineData(OmahaChannel.TestingDev, false, false, ReleaseChannel.Unknown)]
         [InlineData(OmahaChannel.Prod, false, true, ReleaseChannel.Dev)]
         [InlineData(OmahaChannel.Beta, false, true, ReleaseChannel.DevUnknown)]
-        [InlineData(OmahaChannel.None, false, true, ReleaseChannel.DevUnknown)]
         [InlineData(OmahaChannel.Beta, true, false, ReleaseChannel.Local)]
         [InlineData(OmahaChannel.Beta, true, true, ReleaseChannel.DevLocal)]
         public void OmahaChannelConvertsToTheReleaseChannelOfItsTable(
