@@ -151,6 +151,33 @@ namespace BrandedInstaller.Tests
             Assert.Equal(B2i2InstallerExitCode.InsufficientDiskSpace, exitCode);
         }
 
+        [Fact]
+        public void UpdaterDetailsAreMergedWhenOnlyTheUpdaterVersionIsKnown()
+        {
+            const string clientState = @"SOFTWARE\WOW6432Node\Google\Update\ClientState\{44FC7FE2-65CE-487C-93F4-EDEE46EEAAAB}";
+            var recorder = new MergedDetailsRecorder();
+            using (var hklm = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry64))
+            {
+                using (var key = hklm.CreateSubKey(clientState))
+                {
+                    key.SetValue("pv", "1.3.36.0");
+                }
+
+                try
+                {
+                    new InstallLoggingHandler(recorder).MaybeMergeGoogleUpdaterDetails();
+                }
+                finally
+                {
+                    hklm.DeleteSubKeyTree(clientState);
+                }
+            }
+
+            var details = Assert.Single(recorder.Merged).GoogleUpdaterDetails;
+            Assert.Equal("1.3.36.0", details.ClientVersion);
+            Assert.Null(details.CohortTag);
+        }
+
         private static BattlestarBrandedInstallerTag TagWithTopOfFunnelDate(int topOfFunnelDate) =>
             new BattlestarBrandedInstallerTag
             {
@@ -247,6 +274,13 @@ namespace BrandedInstaller.Tests
 
                 return installerState.GetCurrentState().Terminate.ExitCode;
             }
+        }
+
+        private class MergedDetailsRecorder : NoOpMetricsRecorder, IMetricsRecorder
+        {
+            public System.Collections.Generic.List<RecordDetails> Merged { get; } = new System.Collections.Generic.List<RecordDetails>();
+
+            void IMetricsRecorder.MergeDefaultDetails(RecordDetails defaultDetails) => Merged.Add(defaultDetails);
         }
     }
 }
