@@ -6,15 +6,15 @@
 // With --cancel it cancels as the progress page's button does, as soon as the state allows it.
 //
 // InstallHandler starts Assembly.GetEntryAssembly() with "-install <pipe> <workspace> <experiment
-// state>", and the entry assembly here is this program. Given those arguments it runs the real
-// ProdBrandedInstaller.exe that sits beside it (its Program.Main, through AppDomain.ExecuteAssembly in
-// this process), so the elevated side is entirely the executable's own code; this program then leaves
-// the exit code in the workspace for the window side, because InstallHandler reads the exit code but
-// keeps it to itself.
+// state>", and the entry assembly here is this program. In that second process (Mono ignores the
+// "runas" verb) this program runs the real ProdBrandedInstaller.exe that sits beside it: its
+// Program.Main, through AppDomain.ExecuteAssembly, so the elevated side is entirely the executable's own
+// code. It then leaves the exit code in the workspace for the window side, because InstallHandler reads
+// the exit code but keeps it to itself.
 //
 // Output: "status: ..." for each state and "metrics: ..." for each event of the window's install
-// logging on standard output; the log of both sides on standard error (the window logs to a file, the
-// elevated side nowhere).
+// logging on standard output; the log of both processes on standard error (the window logs to a file,
+// the elevated side nowhere), so that a failure there, such as the crash monitor's, is seen.
 // Usage: mono InstallWindowSide.exe [--cancel], with UPDATER_SERVICE_TYPE naming the updater stand-in.
 using System;
 using System.IO;
@@ -38,6 +38,13 @@ internal static class InstallWindowSide
 {
     private const string ExitCodeFileName = "elevated-exit-code";
     private static readonly TimeSpan ExitCodeWait = TimeSpan.FromSeconds(30);
+
+    /// <summary>
+    /// How long the window stays open after the elevated process exits: InstallHandler goes on
+    /// watching that exit for up to 500 ms, and Mono can crash when a process ends while such a wait
+    /// is starting.
+    /// </summary>
+    private static readonly TimeSpan StayOpen = TimeSpan.FromSeconds(1);
 
     private static int Main(string[] args)
     {
@@ -111,6 +118,7 @@ internal static class InstallWindowSide
 
             int exitCode = int.Parse(File.ReadAllText(exitCodeFile));
             Console.WriteLine($"elevated exit code: {exitCode} ({(B2i2InstallerExitCode)exitCode})");
+            await Task.Delay(StayOpen);
             return exitCode;
         }
         finally
@@ -130,7 +138,7 @@ internal static class InstallWindowSide
                     case InstallingState.InstallingStateOneofCase.DownloadingState:
                         var downloading = installing.DownloadingState;
                         return $"downloading {downloading.BytesDownloaded} of {downloading.TotalBytesToDownload} bytes, " +
-                               $"{downloading.DownloadTimeRemainingMs} ms left";
+                               $"{downloading.DownloadTimeRemainingMs} ms left" + (installing.CanCancel ? ", can cancel" : "");
                     case InstallingState.InstallingStateOneofCase.WaitingToInstallAppState:
                         return "waiting to install";
                     case InstallingState.InstallingStateOneofCase.InstallingAppState:
