@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
 using Google.Draroro.Utils;
+using Google.Play.Games.InstallerTools;
 
 namespace Google.Play.Games.Feedback.LogFilesCollectors
 {
@@ -25,10 +26,7 @@ namespace Google.Play.Games.Feedback.LogFilesCollectors
                     CreateNoWindow = true,
                     RedirectStandardOutput = true,
                 },
-                EnableRaisingEvents = true,
             };
-            var exited = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-            process.Exited += (_, _) => exited.TrySetResult(true);
             process.Start();
             try
             {
@@ -42,7 +40,7 @@ namespace Google.Play.Games.Feedback.LogFilesCollectors
             Task<string> output = process.StandardOutput.ReadToEndAsync();
             using (cancellationToken.Register(() => Kill(process)))
             {
-                await exited.Task.ConfigureAwait(false);
+                await process.WaitForExitAsync().ConfigureAwait(false);
             }
             cancellationToken.ThrowIfCancellationRequested();
             string standardOutput = await output.ConfigureAwait(false);
