@@ -1,14 +1,13 @@
 // Stand-in for Microsoft.WindowsAPICodePack.Dialogs (the Windows API Code Pack's shell dialogs), which
-// no package registry reachable here serves. It keeps the members the landing page calls
-// (CommonOpenFileDialog and CommonFileDialogResult) and hands the work to the framework's own dialogs:
-// System.Windows.Forms.FolderBrowserDialog for a folder picker, OpenFileDialog otherwise.
+// no package registry reachable here serves. It keeps the members the landing page sets or reads
+// (CommonOpenFileDialog and CommonFileDialogResult) and hands the work to the framework's own folder
+// dialog, System.Windows.Forms.FolderBrowserDialog: the landing page only opens the folder picker.
 using System.Windows.Forms;
 
 namespace Microsoft.WindowsAPICodePack.Dialogs
 {
     public enum CommonFileDialogResult
     {
-        None = 0,
         Ok = 1,
         Cancel = 2
     }
@@ -26,44 +25,27 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         public string InitialDirectory { get; set; }
 
         /// <summary>
-        /// The folder or file chosen; set when ShowDialog returns Ok.
+        /// The folder chosen; set when ShowDialog returns Ok.
         /// </summary>
         public string FileName { get; private set; }
 
         /// <summary>
-        /// Shows the dialog modally over the active window. The folder picker opens at
-        /// InitialDirectory and shows Title as its description.
+        /// Shows the folder picker modally over the active window, at InitialDirectory with Title as
+        /// its description.
         /// </summary>
         public CommonFileDialogResult ShowDialog()
         {
-            if (IsFolderPicker)
+            using var folderDialog = new FolderBrowserDialog
             {
-                using var folderDialog = new FolderBrowserDialog
-                {
-                    Description = Title ?? "",
-                    SelectedPath = InitialDirectory ?? "",
-                    ShowNewFolderButton = true
-                };
-                if (folderDialog.ShowDialog() != DialogResult.OK)
-                {
-                    return CommonFileDialogResult.Cancel;
-                }
-                FileName = folderDialog.SelectedPath;
-                return CommonFileDialogResult.Ok;
-            }
-
-            using var fileDialog = new OpenFileDialog
-            {
-                Title = Title ?? "",
-                InitialDirectory = InitialDirectory ?? "",
-                CheckFileExists = EnsureFileExists,
-                CheckPathExists = EnsurePathExists
+                Description = Title ?? "",
+                SelectedPath = InitialDirectory ?? "",
+                ShowNewFolderButton = true
             };
-            if (fileDialog.ShowDialog() != DialogResult.OK)
+            if (folderDialog.ShowDialog() != DialogResult.OK)
             {
                 return CommonFileDialogResult.Cancel;
             }
-            FileName = fileDialog.FileName;
+            FileName = folderDialog.SelectedPath;
             return CommonFileDialogResult.Ok;
         }
     }

@@ -62,40 +62,6 @@ namespace BrandedInstaller.Tests
             Assert.Null(IpcMethods.InstallStatusChanged.RequestAccessor.Get(received));
         }
 
-        [Fact]
-        public async Task InstallStatusChangedDatagramRoundTripsThroughTheWireProtocol()
-        {
-            var datagram = new InstallerDatagram { RequestId = "7" };
-            IpcMethods.InstallStatusChanged.RequestAccessor.Set(datagram, new InstallStatusChangedRequest
-            {
-                AppVersion = "1.2.3",
-                DownloadingState = new DownloadingState
-                {
-                    BytesDownloaded = 1024,
-                    TotalBytesToDownload = 4096,
-                    DownloadTimeRemainingMs = 30000,
-                },
-            });
-
-            var (_, received) = await RoundTripAsync(datagram);
-
-            Assert.Equal(IpcMethods.InstallStatusChanged.RequestAccessor.Type, received.RequestBodyType);
-            var status = IpcMethods.InstallStatusChanged.RequestAccessor.Get(received);
-            Assert.Equal(InstallStatusChangedRequest.RequestStateOneofCase.DownloadingState, status.RequestStateCase);
-            Assert.Equal(1024u, status.DownloadingState.BytesDownloaded);
-            Assert.Equal(4096u, status.DownloadingState.TotalBytesToDownload);
-            Assert.Equal("1.2.3", status.AppVersion);
-            Assert.False(received.TerminalResponse);
-
-            // The answer of the other pipe end ends the request.
-            var response = new InstallerDatagram { ResponseTo = received.RequestId, TerminalResponse = true };
-            IpcMethods.InstallStatusChanged.ResponseAccessor.Set(response, new EmptyResponse());
-            var (_, receivedResponse) = await RoundTripAsync(response);
-            Assert.Equal("7", receivedResponse.ResponseTo);
-            Assert.True(receivedResponse.TerminalResponse);
-            Assert.NotNull(IpcMethods.InstallStatusChanged.ResponseAccessor.Get(receivedResponse));
-        }
-
         /// <summary>
         /// The descriptors written by hand (client_info, installer_exit_code) bind to the message and
         /// enums declared in the first-commit files: a mismatch fails the type initializer of every

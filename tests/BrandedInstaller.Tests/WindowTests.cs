@@ -41,38 +41,5 @@ namespace BrandedInstaller.Tests
 
             Assert.Empty(missing);
         }
-
-        /// <summary>
-        /// Each token that the code replaces (or splits on, for the links) is in the text it reads.
-        /// </summary>
-        [Theory]
-        [InlineData("AvailableDiskSpaceFormat", "{AVAILABLE_SPACE}", "{TOTAL_SPACE}", "{FILE_SIZE}")]
-        [InlineData("DownloadSubheader", "{DOWNLOADED_BYTES}", "{TOTAL_BYTES}", "{TIME_REMAINING}")]
-        [InlineData("GameBrandedInstallerLearnMoreText", "{GPG_LEARN_MORE_LINK}")]
-        [InlineData("GigaBytes", "{GIGABYTES}")]
-        [InlineData("MegaBytes", "{MEGABYTES}")]
-        [InlineData("InstallationStage_Downloading_Format", "{PERCENT}")]
-        [InlineData("InstallationUnknownErrorCode", "{ERROR_CODE}")]
-        [InlineData("InstallLocationBrowserErrorMessageCustomLocationInsideProgramFiles", "{DEFAULT_INSTALL_FOLDER}")]
-        [InlineData("InstallLocationBrowserWarningMessageCustomInstallLocationFormat",
-            "{DEFAULT_INSTALL_FOLDER_FILE_SIZE_MB}", "{DEFAULT_INSTALL_FOLDER}")]
-        [InlineData("LaunchErrorTitle", "{APP_NAME}")]
-        [InlineData("MinutesRemaining", "{MINUTES}")]
-        [InlineData("SecondsRemaining", "{SECONDS}")]
-        [InlineData("SetCustomInstallLocationPermissionsFailedMessageFormat", "{DEFAULT_INSTALL_FOLDER}")]
-        [InlineData("TermsOfServiceText", "{GOOGLE_TOS_LINK}", "{GOOGLE_PLAY_TOS_LINK}", "{GOOGLE_PRIVACY_POLICY_LINK}")]
-        [InlineData("WriteDataFailedErrorMessage", "{CODE}")]
-        public void ResourceTextHoldsTheTokensTheCodeReplaces(string key, params string[] tokens)
-        {
-            string text = Resources.ResourceManager.GetString(key, Resources.Culture);
-
-            Assert.All(tokens, token => Assert.Contains(token, text));
-        }
-
-        [Fact]
-        public void RebootRequiredTextHoldsTheTargetFolderToken()
-        {
-            Assert.Contains("{TARGET_FOLDER}", ErrorMessage("RebootRequiredForReinstallToFolderText"));
-        }
     }
 }

@@ -10,7 +10,7 @@ namespace Google.Draroro.Utils
     public static class UnobservedExceptionHandler
     {
         private static readonly Logger _log = Logger.ForEnclosingType();
-        private static readonly object InitializeLock = new object();
+        private static readonly object _initializeLock = new object();
         private static string _applicationName;
 
         /// <summary>
@@ -19,7 +19,7 @@ namespace Google.Draroro.Utils
         /// </summary>
         public static void Initialize(string applicationName)
         {
-            lock (InitializeLock)
+            lock (_initializeLock)
             {
                 if (_applicationName == null)
                 {

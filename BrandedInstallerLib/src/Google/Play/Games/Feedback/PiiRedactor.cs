@@ -9,7 +9,7 @@ namespace Google.Play.Games.Feedback
     /// </summary>
     public class PiiRedactor
     {
-        private static readonly Regex EmailPattern =
+        private static readonly Regex _emailPattern =
             new(@"[A-Za-z0-9._%+-]+@[A-Za-z0-9.-]+\.[A-Za-z]{2,}", RegexOptions.Compiled);
 
         private readonly Regex _userNamePattern;
@@ -35,7 +35,7 @@ namespace Google.Play.Games.Feedback
             {
                 return text;
             }
-            text = EmailPattern.Replace(text, "[EMAIL]");
+            text = _emailPattern.Replace(text, "[EMAIL]");
             if (_userNamePattern != null)
             {
                 text = _userNamePattern.Replace(text, "[USER]");

@@ -23,7 +23,7 @@ namespace Google.Play.Games.Logging
         /// Writers and handlers are replaced whole (copy on write) under this lock, so a line being
         /// written sees one consistent set.
         /// </summary>
-        private static readonly object GlobalsLock = new object();
+        private static readonly object _globalsLock = new object();
         private static volatile ILogWriter[] _writers = new ILogWriter[0];
         private static volatile Func<Logger, string, string>[] _formatHandlers = new Func<Logger, string, string>[0];
         private static bool _standardFormatHandlersAdded;
@@ -52,7 +52,7 @@ namespace Google.Play.Games.Logging
 
         public static void AddWriter(ILogWriter writer)
         {
-            lock (GlobalsLock)
+            lock (_globalsLock)
             {
                 var writers = new ILogWriter[_writers.Length + 1];
                 _writers.CopyTo(writers, 0);
@@ -63,7 +63,7 @@ namespace Google.Play.Games.Logging
 
         public static void RemoveWriter(ILogWriter writer)
         {
-            lock (GlobalsLock)
+            lock (_globalsLock)
             {
                 _writers = Array.FindAll(_writers, w => !ReferenceEquals(w, writer));
             }
@@ -76,7 +76,7 @@ namespace Google.Play.Games.Logging
         /// </summary>
         public static void AddStandardGlobalFormatHandlers()
         {
-            lock (GlobalsLock)
+            lock (_globalsLock)
             {
                 if (_standardFormatHandlersAdded)
                 {
