@@ -1,8 +1,9 @@
 // Stand-in for the installer window's side of the elevated install (the WPF window cannot run under
 // Mono). It plays the window with the project's own classes: it puts a MutableInstallerState in
 // BeforeInstall as start-up would (the default tag and install folder of ProdInstallerEnvironment, a new
-// temp workspace holding UpdaterSetup.exe, a new device id), calls InstallHandler.HandleInstall, prints
-// each state the handler sets and ends with the elevated process's exit code, which is also its own.
+// temp workspace holding the payload of ProdBrandedInstaller.exe, a new device id), calls
+// InstallHandler.HandleInstall, prints each state the handler sets and ends with the elevated process's
+// exit code, which is also its own.
 // With --cancel it cancels as the progress page's button does, as soon as the state allows it.
 //
 // InstallHandler starts Assembly.GetEntryAssembly() with "-install <pipe> <workspace> <experiment
@@ -22,6 +23,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Google.Draroro.Metrics;
 using Google.Draroro.Shared.V1;
+using Google.Play.Games.BrandedInstaller.Lib;
 using Google.Play.Games.BrandedInstaller.Lib.Crash;
 using Google.Play.Games.BrandedInstaller.Lib.Folder;
 using Google.Play.Games.BrandedInstaller.Lib.Installing;
@@ -70,8 +72,11 @@ internal static class InstallWindowSide
         Directory.CreateDirectory(workspace);
         try
         {
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdaterSetup.exe"),
-                Path.Combine(workspace, "UpdaterSetup.exe"));
+            if (!ExtractPayload(workspace))
+            {
+                throw new InvalidOperationException("The payload of ProdBrandedInstaller.exe could not be extracted");
+            }
+
             var state = new MutableInstallerState();
             using (state.Mutate(out var beforeInstall))
             {
@@ -125,6 +130,34 @@ internal static class InstallWindowSide
         {
             Directory.Delete(workspace, recursive: true);
         }
+    }
+
+    /// <summary>
+    /// Fills the workspace as start-up does, with the project's FileEntryExtractor. It reads the
+    /// payload of the entry assembly, so it runs in a domain whose entry assembly is
+    /// ProdBrandedInstaller.exe: Mono sets that when the domain first runs a Main, here the elevated
+    /// command with an empty pipe name, which ends at once.
+    /// </summary>
+    private static bool ExtractPayload(string workspace)
+    {
+        AppDomain domain = AppDomain.CreateDomain("payload");
+        try
+        {
+            domain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProdBrandedInstaller.exe"),
+                new[] { "-install", "", workspace, "0" });
+            var extractor = (PayloadExtractor)domain.CreateInstanceAndUnwrap(
+                typeof(PayloadExtractor).Assembly.FullName, typeof(PayloadExtractor).FullName);
+            return extractor.Extract(workspace);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    private sealed class PayloadExtractor : MarshalByRefObject
+    {
+        public bool Extract(string workspace) => new FileEntryExtractor().TryExtractAsync(workspace).GetAwaiter().GetResult();
     }
 
     private static string Describe(InstallerState state)

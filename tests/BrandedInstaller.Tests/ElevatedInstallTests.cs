@@ -38,9 +38,11 @@ namespace BrandedInstaller.Tests
         [Fact]
         public async Task AnInstallReportsEachStatusAndEndsWithTheLaunchCommandOfTheInstalledApp()
         {
-            var (exitCode, statuses) = await RunWindowSideAsync();
+            var (exitCode, statuses, log) = await RunWindowSideAsync();
 
             Assert.Equal((int)B2i2InstallerExitCode.Success, exitCode);
+            // The workspace holds the executable's payload, so the elevated side monitors crashes.
+            Assert.Contains("CrashMonitor: Pipename is", log);
             Assert.Equal("waiting to start", statuses.First());
             Assert.Contains(statuses, status => status.StartsWith("downloading "));
             Assert.Contains(statuses, status => status.StartsWith("installing "));
@@ -52,7 +54,7 @@ namespace BrandedInstaller.Tests
         [Fact]
         public async Task ACanceledDownloadEndsWithTheCanceledExitCode()
         {
-            var (exitCode, statuses) = await RunWindowSideAsync("--cancel");
+            var (exitCode, statuses, _) = await RunWindowSideAsync("--cancel");
 
             Assert.Equal((int)B2i2InstallerExitCode.Canceled, exitCode);
             Assert.Equal($"error Canceled: {Resources.InstallationCanceledMessage}", statuses.Last());
@@ -61,7 +63,7 @@ namespace BrandedInstaller.Tests
         [Fact]
         public async Task AnUpdaterErrorEndsWithTheOmahaErrorExitCodeAndShowsItsHResult()
         {
-            var (exitCode, statuses) = await RunWindowSideAsync(errorCode: unchecked((int)0x80004005));
+            var (exitCode, statuses, _) = await RunWindowSideAsync(errorCode: unchecked((int)0x80004005));
 
             Assert.Equal((int)B2i2InstallerExitCode.OmahaError, exitCode);
             Assert.Equal(
@@ -72,9 +74,9 @@ namespace BrandedInstaller.Tests
 
         /// <summary>
         /// Runs the window's side in a process of its own, returns its exit code (the elevated
-        /// process's) and the states it printed.
+        /// process's), the states it printed and the log of both processes.
         /// </summary>
-        private async Task<(int ExitCode, string[] Statuses)> RunWindowSideAsync(
+        private async Task<(int ExitCode, string[] Statuses, string Log)> RunWindowSideAsync(
             string arguments = "", int? errorCode = null)
         {
             var startInfo = new ProcessStartInfo(
@@ -87,6 +89,7 @@ namespace BrandedInstaller.Tests
             startInfo.EnvironmentVariables["MONO_REGISTRY_PATH"] = Path.Combine(_folder, "registry");
             startInfo.EnvironmentVariables["UPDATER_SERVICE_TYPE"] = "UpdaterStandIn.UpdaterService, UpdaterStandIn";
             startInfo.EnvironmentVariables["UPDATER_STANDIN_ROOT"] = Path.Combine(_folder, "installed");
+            startInfo.EnvironmentVariables["CRASH_REPORT_DIR"] = Path.Combine(_folder, "crash-reports");
             if (errorCode != null)
             {
                 startInfo.EnvironmentVariables["UPDATER_STANDIN_ERROR_CODE"] = errorCode.ToString();
@@ -107,7 +110,7 @@ namespace BrandedInstaller.Tests
                 .Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries)
                 .Where(line => line.StartsWith("status: "))
                 .Select(line => line.Substring("status: ".Length))
-                .ToArray());
+                .ToArray(), await log);
         }
     }
 }

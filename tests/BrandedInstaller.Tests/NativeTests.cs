@@ -26,9 +26,8 @@ namespace BrandedInstaller.Tests
     /// <summary>
     /// Crash monitor, metrics recorder and experiment flags over the native stand-ins of
     /// stubs/native, which the fixture builds (build.sh) into a workspace folder as the payload
-    /// extraction would leave them. libkernel32.so has to sit beside BrandedInstallerLib.dll (with
-    /// BrandedInstallerLib.dll.config) before the first kernel32 call; the fixture copies it there
-    /// when the build has not.
+    /// extraction would leave them. The build puts libkernel32.so beside BrandedInstallerLib.dll (with
+    /// BrandedInstallerLib.dll.config) for the kernel32 calls.
     /// </summary>
     public class NativeTests : IClassFixture<NativeTests.StandIns>
     {
@@ -223,13 +222,6 @@ namespace BrandedInstaller.Tests
                 {
                     build.WaitForExit();
                     Assert.Equal(0, build.ExitCode);
-                }
-
-                string libraryFolder = Path.GetDirectoryName(typeof(Recorder).Assembly.Location);
-                string kernel32 = Path.Combine(libraryFolder, "libkernel32.so");
-                if (!File.Exists(kernel32))
-                {
-                    File.Copy(Path.Combine(Workspace, "libkernel32.so"), kernel32);
                 }
 
                 System.Environment.SetEnvironmentVariable("CRASH_REPORT_DIR", ReportDirectory);
