@@ -46,6 +46,23 @@ namespace BrandedInstaller.Tests
                 })));
         }
 
+        /// <summary>
+        /// The window's close shuts the dispatcher down while Main's work still has awaits to go
+        /// (the container's disposal): they finish off the dispatcher and the result still comes back.
+        /// </summary>
+        [Fact]
+        public void RunFramedReturnsTheResultOfWorkThatOutlivesTheDispatcher()
+        {
+            int result = RunOnNewThread(() => DispatcherThreadUtils.RunFramed(async () =>
+            {
+                Dispatcher.CurrentDispatcher.InvokeShutdown();
+                await Task.Delay(100);
+                return 7;
+            }));
+
+            Assert.Equal(7, result);
+        }
+
         [Fact]
         public void ContainerResolvesTheEntryPointAndBothRunners()
         {

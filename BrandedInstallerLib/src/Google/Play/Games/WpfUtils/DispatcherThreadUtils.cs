@@ -32,8 +32,11 @@ public static class DispatcherThreadUtils {
       }
       task.ContinueWith(_ => {
         frame.Continue = false;
-        // The frame is only re-examined when the dispatcher processes an item: queue one.
-        dispatcher.BeginInvoke(DispatcherPriority.Send, new Action(() => { }));
+        // The frame is only re-examined when the dispatcher processes an item: queue one, unless
+        // the dispatcher has shut down (which ends the frame too).
+        if (!dispatcher.HasShutdownStarted) {
+          dispatcher.BeginInvoke(DispatcherPriority.Send, new Action(() => { }));
+        }
       }, TaskScheduler.Default);
     }));
     Dispatcher.PushFrame(frame);
@@ -41,7 +44,7 @@ public static class DispatcherThreadUtils {
   }
 
   /// <summary>
-  /// Posts continuations back to the dispatcher thread.
+  /// Posts continuations back to the dispatcher thread while it runs.
   /// </summary>
   private sealed class FramedSynchronizationContext : SynchronizationContext {
     private readonly Dispatcher _dispatcher;
@@ -51,6 +54,12 @@ public static class DispatcherThreadUtils {
     }
 
     public override void Post(SendOrPostCallback d, object state) {
+      // A dispatcher that has begun shutting down runs nothing more (the window has closed):
+      // the work still pending finishes on the thread pool.
+      if (_dispatcher.HasShutdownStarted) {
+        base.Post(d, state);
+        return;
+      }
       _dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() => {
         SynchronizationContext previous = Current;
         SetSynchronizationContext(this);
