@@ -53,6 +53,7 @@ namespace BrandedInstaller.Tests
             Assert.Contains("annotation comments: Main process handle install failure", report);
             Assert.Contains("annotation ptype: B2i2", report);
             Assert.Contains("System.InvalidOperationException: boom", report);
+            Assert.Contains("wer_module: " + Path.Combine(_standIns.Workspace, "CrashReporting.dll") + "\n", report);
         }
 
         [Fact]

@@ -27,7 +27,7 @@ namespace Google.Play.Games.CrashReport
                                string logFileName)
         {
             return Google.Draroro.CrashReport.CrashReporter.Register(
-                path, productName, version, annotations, attachments, productSubType, logFileName);
+                System.IO.Path.GetDirectoryName(path), productName, version, annotations, attachments, productSubType, logFileName);
         }
 
         public void RecordCrash(Exception e)
