@@ -118,7 +118,7 @@ namespace Google.Play.Games.InstallerTools
                 _log.Info($"Permissions check passed for '{directoryPath}'.");
                 return true;
             }
-            catch (Exception ex) when (ex is UnauthorizedAccessException || ex is PlatformNotSupportedException || ex is InvalidOperationException)
+            catch (Exception ex) when (ex is UnauthorizedAccessException || ex is PlatformNotSupportedException || ex is IOException || ex is InvalidOperationException)
             {
                 _log.Error($"Failed to check permissions for '{directoryPath}'. Exception: {ex}");
                 return false;

@@ -198,10 +198,9 @@ namespace Google.Play.Games.InstallerTools
             catch (Exception ex) when (
                 ex is UnauthorizedAccessException ||
                 ex is PlatformNotSupportedException ||
+                ex is IOException ||
                 ex is InvalidOperationException)
             {
-                // IOException is not in this filter, unlike in the setter, so an I/O error during
-                // the check propagates to the caller after the finally block runs.
                 _log.Error($"Failed to check permissions for " +
                     $"'{directoryPath}'. Exception: {ex:full}");
                 return false;

@@ -99,6 +99,10 @@ namespace Google.Play.Games.InstallerTools
                 throw;
             }
 
+            // The exit can be signalled before the asynchronous reads reach the end of their
+            // streams; WaitForExit() without a timeout also waits for them.
+            process.WaitForExit();
+
             // Must call this after WaitForExit() to ensure all output has been read.
             if (redirectStandardOutput)
             {

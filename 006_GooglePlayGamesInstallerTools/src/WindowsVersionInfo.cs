@@ -87,6 +87,7 @@ namespace Google.Play.Games.InstallerTools
 
         // https://msdn.microsoft.com/en-us/library/windows/desktop/ms724834%28v=vs.85%29.aspx
         // Using struct OSVERSIONINFOEXW
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         internal struct OSVERSIONINFOEX
         {
             internal int OSVersionInfoSize;
@@ -97,7 +98,7 @@ namespace Google.Play.Games.InstallerTools
 
             /// <summary>
             /// The 128 wide characters match the fixed CSDVersion buffer of OSVERSIONINFOEXW; the
-            /// CharSet.Unicode import keeps the marshalled size and field offsets right.
+            /// struct's CharSet.Unicode layout keeps the marshalled size and field offsets right.
             /// </summary>
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 128)]
             internal string CSDVersion;

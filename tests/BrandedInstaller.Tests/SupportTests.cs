@@ -151,6 +151,17 @@ namespace BrandedInstaller.Tests
         }
 
         [Fact]
+        public async Task ProcessRunnerKeepsTheLinesThatAreStillUnreadWhenTheProcessExits()
+        {
+            // The caller's handler takes its time, so the process exits before its lines are read.
+            var result = await ProcessRunner.RunAsync("sh", "-c \"seq 1 5\"",
+                outputDataReceived: (_, _) => Thread.Sleep(100));
+
+            Assert.Equal(0, result.ExitCode);
+            Assert.Equal("1\n2\n3\n4\n5\n", result.StandardOutput);
+        }
+
+        [Fact]
         public async Task WaitAsyncAnswersWhetherTheTaskFinishedInTime()
         {
             var pending = new TaskCompletionSource<bool>();

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using Google.Draroro.Metrics;
@@ -92,6 +93,13 @@ namespace BrandedInstaller.Tests
         public void TopOfFunnelDateThatIsNoDateMakesTheInstallerOutOfDate()
         {
             Assert.False(IsInstallerUpToDate(TagWithTopOfFunnelDate(DateTime.Today.Year * 10000 + 230)));
+        }
+
+        [Fact]
+        public void WindowsVersionQueryHasTheWideLayoutThatRtlGetVersionExpects()
+        {
+            // OSVERSIONINFOEXW: five 4-byte fields, 128 wide characters, then 2+2+2+1+1 bytes.
+            Assert.Equal(284, Marshal.SizeOf(typeof(WindowsVersionInfo.OSVERSIONINFOEX)));
         }
 
         [Fact]
