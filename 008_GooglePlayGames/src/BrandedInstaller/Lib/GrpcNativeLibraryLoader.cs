@@ -29,6 +29,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib
             // Starts empty so the catch can handle a failure that happens before the path is
             // built; File.Exists("") is false.
             var filePath = "";
+            var fileCreated = false;
             try
             {
                 var assembly = Assembly.GetEntryAssembly();
@@ -38,6 +39,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib
                 using var resourceStream = assembly.GetManifestResourceStream($"costura.{GrpcExtDll}.compressed");
                 using var decompressStream = new DeflateStream(resourceStream, CompressionMode.Decompress);
                 using var fileStream = File.Create(filePath);
+                fileCreated = true;
                 await decompressStream.CopyToAsync(fileStream);
 
                 _grpcCSharpExtHModule = _kernel32NativeMethods.LoadLibrary(filePath);
@@ -46,17 +48,17 @@ namespace Google.Play.Games.BrandedInstaller.Lib
                 // is left unchanged.
                 GrpcChannelCreator.CsharpExtOverrideLocation = filePath;
             }
-            catch
+            catch (Exception e)
             {
-                // Any failure still counts as success if a copy of the DLL already exists at
-                // filePath.
-                if (!File.Exists(filePath))
+                // A failure before this call created the file still counts as success if a copy of
+                // the DLL already exists at filePath; one that this call began writing may be cut short.
+                if (fileCreated || !File.Exists(filePath))
                 {
-                    _log.Warn($"Unable to extract {GrpcExtDll}");
+                    _log.Warn($"Unable to extract {GrpcExtDll}. {e}");
                     return false;
                 }
 
-                _log.Warn($"Unable to extract {GrpcExtDll}. Using file already on disk.");
+                _log.Warn($"Unable to extract {GrpcExtDll}. Using file already on disk. {e}");
             }
 
             return true;

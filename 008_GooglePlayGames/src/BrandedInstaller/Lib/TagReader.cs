@@ -115,10 +115,10 @@ namespace Google.Play.Games.BrandedInstaller.Lib
                 }
                 else
                 {
-                    // A mismatch restarts the match from the first character, and the mismatching
-                    // byte is not retested as a new start. That is enough for this marker because
-                    // its first character 'G' does not occur again within it.
-                    nextOmahaMagicKeyCharIndex = 0;
+                    // A mismatch restarts the match, with the mismatching byte as a new start when
+                    // it is the first character. That is enough for this marker because its first
+                    // character 'G' does not occur again within it.
+                    nextOmahaMagicKeyCharIndex = singleByteBuffer[0] == "Gact2.0Omaha"[0] ? 1 : 0;
                 }
             }
 

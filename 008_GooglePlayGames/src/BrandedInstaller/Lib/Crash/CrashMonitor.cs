@@ -186,6 +186,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Crash
             string crashpadHandlerPath = Path.Combine(_workspaceFolder, CrashpadHandlerFileName);
             foreach (Process process in processes)
             {
+                using var disposedProcess = process;
                 string filePath;
                 try
                 {

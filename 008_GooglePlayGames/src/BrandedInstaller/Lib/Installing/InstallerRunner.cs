@@ -548,7 +548,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                 using (var localHklmView =
                     RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
                 {
-                    var partnershipsKey = localHklmView.OpenSubKey(_installerEnvironment.ProgramRegistryKeyPath, true)
+                    using var partnershipsKey = localHklmView.OpenSubKey(_installerEnvironment.ProgramRegistryKeyPath, true)
                                           ?? localHklmView.CreateSubKey(_installerEnvironment.ProgramRegistryKeyPath);
                     // A request without configs deletes any stored config bytes, so stale values
                     // from an earlier run are not picked up.
@@ -663,7 +663,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                 using (var localHklmView =
                     RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
                 {
-                    var partnershipsKey = localHklmView.OpenSubKey(_installerEnvironment.ProgramRegistryKeyPath, true)
+                    using var partnershipsKey = localHklmView.OpenSubKey(_installerEnvironment.ProgramRegistryKeyPath, true)
                                           ?? localHklmView.CreateSubKey(_installerEnvironment.ProgramRegistryKeyPath);
                     if (partnershipsKey == null)
                     {

@@ -183,7 +183,8 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             e);
         SetError(
             B2i2InstallerExitCode.GenericFailure,
-            e.Message);
+            errorTitle: Resources.InstallationErrorTitle,
+            errorMessage: e.Message);
       }
     }
 

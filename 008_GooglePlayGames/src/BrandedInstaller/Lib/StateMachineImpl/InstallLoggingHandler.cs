@@ -273,7 +273,8 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
 
                 var clientVersionValue = stateKey.GetValue(@"pv");
                 // The cohort tag is the default (unnamed) value of the cohort subkey.
-                var cohortTagValue = stateKey.OpenSubKey(@"cohort")?.GetValue(@"");
+                using var cohortKey = stateKey.OpenSubKey(@"cohort");
+                var cohortTagValue = cohortKey?.GetValue(@"");
                 // Returns null only when both values are missing; one present value is enough to
                 // report.
                 if (clientVersionValue == null && cohortTagValue == null)

@@ -196,9 +196,9 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
                     var realDownloadProgress = totalPayloadSize > 0
                         ? bytesDownloaded * 100.0 / totalPayloadSize
                         : 0;
-                    // Once every byte is reported, the page shows the install stage even though
-                    // the state is still downloading.
-                    if (bytesDownloaded < totalPayloadSize)
+                    // Once every byte of a known total is reported, the page shows the install
+                    // stage even though the state is still downloading.
+                    if (totalPayloadSize == 0 || bytesDownloaded < totalPayloadSize)
                     {
                         UpdateInstallProgress(realDownloadProgress, bytesDownloaded);
                         InstallStatus =

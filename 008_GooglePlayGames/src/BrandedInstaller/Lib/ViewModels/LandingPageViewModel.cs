@@ -230,6 +230,8 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
                 if (SetProperty(ref _installFolder, value))
                 {
                     _log.Info($"InstallFolder => {value}");
+                    // Start alone does not restart a running timer.
+                    _installFolderDebounceTimer.Stop();
                     _installFolderDebounceTimer.Start();
 
                     _isInstallFolderPendingCommit = true;

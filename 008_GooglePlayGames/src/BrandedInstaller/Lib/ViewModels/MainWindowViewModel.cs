@@ -72,10 +72,10 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
 
                 if (state.Tag?.SingleGameBranding is { } brandedState)
                 {
-                    // A branded tag without a background image sets the URL to null and
-                    // HasCustomImage to false rather than restoring the default URL.
-                    BackgroundImageUrl = brandedState.BackgroundImage?.Url;
-                    HasCustomImage = BackgroundImageUrl is { Length: > 0 };
+                    // A branded tag without a background image keeps the default URL, with
+                    // HasCustomImage false.
+                    HasCustomImage = brandedState.BackgroundImage?.Url is { Length: > 0 };
+                    BackgroundImageUrl = HasCustomImage ? brandedState.BackgroundImage.Url : DefaultBackgroundImageUrl;
 
                     LogoImageUrl = brandedState.Logo?.Url;
                     break;
