@@ -810,13 +810,13 @@ namespace Google.Draroro.Metrics
                     _log.Info($"Shutting down recorder");
                     MetricsRecorderInterop.ShutdownRecorder();
                     _log.Info($"Recorder shut down");
-                    // The state is marked shut down only if the native shutdown returns without
-                    // throwing.
                     _initializationState.Value = RecorderShutDown;
                 }
                 catch (Exception ex)
                 {
                     _log.Error($"Failed to shutdown, {ex}");
+                    // The library is freed below either way, so no later call may reach it.
+                    _initializationState.Value = RecorderShutDown;
                 }
             }
             else
@@ -863,7 +863,7 @@ namespace Google.Draroro.Metrics
         private void WriteMetricsInitializationError(string failureActionMessage)
         {
             // Any state other than not yet initialized is reported as shut down. This also covers
-            // a shutdown call that threw and left the state initialized.
+            // a shutdown call that threw.
             if (_initializationState.Value == RecorderNotYetInitialized)
             {
                 _log.Error($"Recorder has not yet been initialized. {failureActionMessage}");
