@@ -129,7 +129,7 @@ namespace Google.Draroro.CrashReport
             getter(buf, (uint)buf.Length);
             // IndexOf returns -1 when no nul is present, which falls through to the empty string.
             int idx = Array.IndexOf(buf, (byte)0);
-            return idx > 1 ? encoding.GetString(buf, 0, idx) : "";
+            return idx > 0 ? encoding.GetString(buf, 0, idx) : "";
         }
 
         /// <summary>
