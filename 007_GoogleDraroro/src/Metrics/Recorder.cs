@@ -810,14 +810,15 @@ namespace Google.Draroro.Metrics
                     _log.Info($"Shutting down recorder");
                     MetricsRecorderInterop.ShutdownRecorder();
                     _log.Info($"Recorder shut down");
-                    _initializationState.Value = RecorderShutDown;
                 }
                 catch (Exception ex)
                 {
                     _log.Error($"Failed to shutdown, {ex}");
-                    // The library is freed below either way, so no later call may reach it.
-                    _initializationState.Value = RecorderShutDown;
                 }
+
+                // Marked shut down even when the native shutdown threw: the library is freed below
+                // either way, so no later call may reach it.
+                _initializationState.Value = RecorderShutDown;
             }
             else
             {
