@@ -171,7 +171,7 @@ public sealed partial class IpcHandler<TDatagram> : IIpcDispatcher<TDatagram>
       _connectionState = ConnectionState.Handshaking;
     }
 
-    Task.Run(new Action(DoHandshake));
+    Task.Run(DoHandshake);
   }
 
   private void DoHandshake() {
@@ -421,7 +421,7 @@ public sealed partial class IpcHandler<TDatagram> : IIpcDispatcher<TDatagram>
     }
 
     // Since we have a throttled outbox (i.e. only send 1 packet per invocation), we need
-    // to call DoOutboxWork to continue to drain the outbox
+    // to call DoOutboxWorkerWork to continue to drain the outbox
     DoOutboxWorkerWork();
   }
 
@@ -449,7 +449,7 @@ public sealed partial class IpcHandler<TDatagram> : IIpcDispatcher<TDatagram>
   }
 
   private void ReceivedFrameLength(IAsyncResult asyncResult) {
-    byte[] receiveFrameSizeBuffer = (byte[])asyncResult.AsyncState;
+    byte[] receiveBuffer = (byte[])asyncResult.AsyncState;
 
     try {
       int bytesRead = _inStream.EndRead(asyncResult);
@@ -462,12 +462,12 @@ public sealed partial class IpcHandler<TDatagram> : IIpcDispatcher<TDatagram>
         throw new System.IO.IOException("Did not receive full 4 bytes");
       }
 
-      int frameLength = BitConverter.ToInt32(receiveFrameSizeBuffer, 0);
+      int frameLength = BitConverter.ToInt32(receiveBuffer, 0);
       if (frameLength < 0) {
         throw new System.IO.IOException($"Invalid frame length: {frameLength}");
       }
 
-      receiveFrameSizeBuffer =  new byte[frameLength];
+      receiveBuffer = new byte[frameLength];
     } catch (Exception ex) {
       InvalidateForException(ex, "endReceive frame length");
       return;
@@ -475,11 +475,11 @@ public sealed partial class IpcHandler<TDatagram> : IIpcDispatcher<TDatagram>
 
     try {
       _inStream.BeginRead(
-          receiveFrameSizeBuffer,
+          receiveBuffer,
           0,
-          receiveFrameSizeBuffer.Length,
+          receiveBuffer.Length,
           ReceivedDatagram,
-          receiveFrameSizeBuffer);
+          receiveBuffer);
     } catch (Exception ex) {
       InvalidateForException(ex, "beginReceive datagram");
     }
