@@ -136,12 +136,12 @@ namespace Google.Draroro.CrashReport
         /// Frees the pointer array and every string with FreeCoTaskMem, so the native side must
         /// allocate them with CoTaskMemAlloc. No pointer may be reused after this call.
         /// </summary>
-        private static List<string> UnmarshallStrings(IntPtr p, int count)
+        private static List<string> UnmarshallStrings(IntPtr arrayPtr, int count)
         {
             // Copy the array of Ansi strings containing the annotations.
             var stringPointers = new IntPtr[count];
-            Marshal.Copy(p, stringPointers, 0, count);
-            Marshal.FreeCoTaskMem(p);
+            Marshal.Copy(arrayPtr, stringPointers, 0, count);
+            Marshal.FreeCoTaskMem(arrayPtr);
 
             // Select is lazy, so ToList makes the copy-and-free run exactly once, here.
             return stringPointers.Select(sp =>
