@@ -9,7 +9,7 @@ namespace Google.Play.Games.InstallerTools {
   /// whose two enums are declared by hand in CipInstallerExitCode.cs and ExerciseB2i2Installer.cs.
   /// The .proto is only imported (installer_state.proto uses B2i2InstallerExitCode), not compiled to
   /// C#, so this class binds its descriptor to those declarations; the descriptor is the one of
-  /// 006_GooglePlayGamesInstallerTools/src/InstallerExitCode.cs, which stays out of the build.
+  /// InstallerExitCode.cs, which stays out of the build.
   /// </summary>
   public static class InstallerExitCodeReflection {
 
