@@ -6,7 +6,7 @@ namespace Google.Play.Games.InstallerTools {
 
   /// <summary>
   /// Holder for reflection information of installer_exit_code.proto (protos/installer_exit_code.proto),
-  /// whose two enums are declared by hand in CipInstallerExitCode.cs and ExerciseB2i2Installer.cs.
+  /// whose two enums are declared by hand in CipInstallerExitCode.cs and B2i2InstallerExitCode.cs.
   /// The .proto is only imported (installer_state.proto uses B2i2InstallerExitCode), not compiled to
   /// C#, so this class binds its descriptor to those declarations; the descriptor is the one of
   /// InstallerExitCode.cs, which stays out of the build.

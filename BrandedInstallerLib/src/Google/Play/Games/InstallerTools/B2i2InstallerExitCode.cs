@@ -3,20 +3,6 @@ namespace Google.Play.Games.InstallerTools
     using Google.Protobuf.Reflection;
 
     /// <summary>
-    /// Plain data record with public fields and no validation, so any task name and any progress
-    /// value are accepted as given; a default instance has a null TaskName and zero progress.
-    /// </summary>
-    public struct ProgressReport
-    {
-        public string TaskName;
-        /// <summary>
-        /// Completion percentage for the task named in TaskName; nothing here bounds it to a 0 to
-        /// 100 range.
-        /// </summary>
-        public double ProgressCompleted;
-    }
-
-    /// <summary>
     /// This enumeration documents exit codes consumed from B2I2 installer.
     /// </summary>
     public enum B2i2InstallerExitCode
