@@ -368,11 +368,11 @@ namespace Google.Play.Games.InstallerTools
             // were removed. With A = [x, x, y] and B = [x, y, y], the second x finds nothing and
             // the result is false. Matching is order-independent, but duplicates must occur the
             // same number of times on both sides.
-            foreach (var ruleA in listA.Select(ruleA => 
+            foreach (var matchedRuleInB in listA.Select(ruleA => 
                          remainingInB.FirstOrDefault(ruleB => AreRulesEqual(ruleA, ruleB))))
             {
-                if (ruleA != null)
-                    remainingInB.Remove(ruleA);
+                if (matchedRuleInB != null)
+                    remainingInB.Remove(matchedRuleInB);
                 else
                     return false;
             }

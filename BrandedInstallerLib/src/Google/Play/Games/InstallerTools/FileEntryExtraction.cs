@@ -136,8 +136,6 @@ namespace Google.Play.Games.InstallerTools
                                     scaledProgress);
 
                         _log.Info($"Extracting {fileEntry.Name} finished");
-
-                        return Task.CompletedTask;
                     });
                 }
             }
@@ -156,10 +154,9 @@ namespace Google.Play.Games.InstallerTools
             {
                 TaskName = Path.GetFileName(destinationPath) + " extraction"
             };
-            const int BufferSize = DefaultCopyBufferSize;
             using (var fs = new FileStream(destinationPath, FileMode.Create, FileAccess.Write))
             {
-                var buffer = new byte[BufferSize];
+                var buffer = new byte[DefaultCopyBufferSize];
                 long bytesCopied = 0;
 
                 while (bytesCopied < bytesToCopy)

@@ -371,14 +371,14 @@ namespace Google.Play.Games.InstallerTools
 
             // Use a stack for the traversal so that we can prune
             // directories before descending into them.
-            Stack<string> directoryQueue = new Stack<string>();
-            directoryQueue.Push(directoryPath);
+            Stack<string> pathsToProcess = new Stack<string>();
+            pathsToProcess.Push(directoryPath);
 
-            while (directoryQueue.Count > 0)
+            while (pathsToProcess.Count > 0)
             {
                 // Traversal is depth first; order does not matter because each item is reset on
                 // its own.
-                string currentProcessingDirectory = directoryQueue.Pop();
+                string currentProcessingDirectory = pathsToProcess.Pop();
 
                 // Process files and sub-directories in the current
                 // directory.
@@ -412,7 +412,7 @@ namespace Google.Play.Games.InstallerTools
                             directoryToProcess);
                         // Add sub-directories to the stack to be processed
                         // later.
-                        directoryQueue.Push(subDirectory);
+                        pathsToProcess.Push(subDirectory);
                     }
                 }
             }
@@ -466,13 +466,13 @@ namespace Google.Play.Games.InstallerTools
                     security.PurgeAccessRules(identityRef);
                 }
 
-                if (fsInfo is FileInfo fileInfo2)
+                if (fsInfo is FileInfo fileToUpdate)
                 {
-                    fileInfo2.SetAccessControl((FileSecurity)security);
+                    fileToUpdate.SetAccessControl((FileSecurity)security);
                 }
-                else if (fsInfo is DirectoryInfo dirInfo2)
+                else if (fsInfo is DirectoryInfo dirToUpdate)
                 {
-                    dirInfo2.SetAccessControl((DirectorySecurity)security);
+                    dirToUpdate.SetAccessControl((DirectorySecurity)security);
                 }
             }
             catch (Exception ex)
@@ -615,12 +615,12 @@ namespace Google.Play.Games.InstallerTools
 
             // The walk mirrors the reset walk, so it checks exactly the items the reset changes,
             // except excluded directories.
-            Stack<string> directoryQueue = new Stack<string>();
-            directoryQueue.Push(directoryPath);
+            Stack<string> pathsToVerify = new Stack<string>();
+            pathsToVerify.Push(directoryPath);
 
-            while (directoryQueue.Count > 0)
+            while (pathsToVerify.Count > 0)
             {
-                string currentProcessingDirectory = directoryQueue.Pop();
+                string currentProcessingDirectory = pathsToVerify.Pop();
 
                 // Verify files.
                 foreach (string file in
@@ -663,7 +663,7 @@ namespace Google.Play.Games.InstallerTools
                         return false;
                     }
 
-                    directoryQueue.Push(subDirectory);
+                    pathsToVerify.Push(subDirectory);
                 }
             }
 

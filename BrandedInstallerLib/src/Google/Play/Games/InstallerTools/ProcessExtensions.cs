@@ -34,10 +34,10 @@ namespace Google.Play.Games.InstallerTools
 
             // Completed by the Exited handler; the bool result is never read, only the completion
             // matters.
-            var isProcessExited = new TaskCompletionSource<bool>();
+            var processExited = new TaskCompletionSource<bool>();
 
             void Process_Exited(object obj, EventArgs args) =>
-                isProcessExited.TrySetResult(true);
+                processExited.TrySetResult(true);
 
             // Subscribe before the HasExited check below, so an exit between the two steps still
             // completes the task instead of being missed.
@@ -52,7 +52,7 @@ namespace Google.Play.Games.InstallerTools
                     return;
                 }
 
-                await isProcessExited.WaitAsOwnerAsync(cancellationToken);
+                await processExited.WaitAsOwnerAsync(cancellationToken);
             }
             finally
             {

@@ -11,7 +11,7 @@ namespace Google.Play.Games.InstallerTools
         /// <summary>
         /// Value name storing the installation result error code.
         /// </summary>
-        private const string InstallErrorCodeKeyName = "InstallErrorCode";
+        private const string InstallErrorCodeValueName = "InstallErrorCode";
 
         private const string CustomInstallLocationProgramFilesFolderValueName =
             "CustomInstallLocationProgramFilesFolder";
@@ -58,7 +58,7 @@ namespace Google.Play.Games.InstallerTools
             {
                 // Only a DWORD value counts as a result; other kinds read as null, meaning no
                 // result is recorded.
-                if (programRegistryKey.GetValue(InstallErrorCodeKeyName) is int result)
+                if (programRegistryKey.GetValue(InstallErrorCodeValueName) is int result)
                 {
                     return result;
                 }
@@ -73,12 +73,12 @@ namespace Google.Play.Games.InstallerTools
         public static void WriteInstallResult(RegistryKey programRegistryKey, int errorCode)
         {
             // With no kind given, an int is written as a DWORD, which is what the reader expects.
-            programRegistryKey.SetValue(InstallErrorCodeKeyName, errorCode);
+            programRegistryKey.SetValue(InstallErrorCodeValueName, errorCode);
         }
 
         public static void DeleteInstallResult(RegistryKey programRegistryKey)
         {
-            programRegistryKey.DeleteValue(InstallErrorCodeKeyName, false);
+            programRegistryKey.DeleteValue(InstallErrorCodeValueName, false);
         }
 
         public static string ReadCustomInstallLocationProgramFilesFolder(
