@@ -16,7 +16,7 @@ namespace Google.Play.Games.InstallerTools
             new Regex(@"(\d+) bytes", RegexOptions.IgnoreCase | RegexOptions.Compiled);
 
         /// <summary>
-        /// Prefers the recursive dir total of the folder. If that fails, it falls back to the
+        /// Prefers the bytes free that dir reports for the folder. If that fails, it falls back to the
         /// drive's free space. If the drive is inaccessible, it returns long.MaxValue so the space
         /// check never blocks installation.
         /// </summary>
