@@ -6,7 +6,7 @@ namespace Google.Draroro.Shared.V1 {
 
   /// <summary>
   /// Holder for reflection information of client_info.proto, the file of BattlestarClientInfo
-  /// (007_GoogleDraroro/src/Shared/V1/BattlestarClientInfo.cs holds the message classes, not this
+  /// (BattlestarClientInfo.cs holds the message classes, not this
   /// part). The descriptor below is protoc's serialization of this source, whose fields, numbers
   /// and enums are those of BattlestarClientInfo.cs:
   /// <code>
