@@ -2,7 +2,7 @@ using System;
 
 namespace Google.Draroro.Metrics
 {
-    // Class for no-op AbstractRecorder functions.
+    // Class for no-op IRecorder functions.
     public class NoOpRecorder : IRecorder, IDisposable
     {
         /// <summary>
@@ -18,7 +18,7 @@ namespace Google.Draroro.Metrics
         /// LogInstantEventWithMetric, and MergeSummarizedMetric are virtual, so a subclass can
         /// capture just those calls. The other methods cannot be overridden.
         /// </summary>
-        public virtual void MergeSessionInvariants(SessionInvariants sessionVariants) { }
+        public virtual void MergeSessionInvariants(SessionInvariants sessionInvariants) { }
 
         public void SetZwiebackCookie(string cookie) { }
 

@@ -48,11 +48,11 @@ namespace Google.Draroro.Metrics
             // into a library that was never loaded.
             _initializationState.Value = RecorderNotYetInitialized;
 
-            string dllFile = Path.Combine(dllDirectory, "recorder_delegate_lib.dll");
+            string dllFile = Path.Combine(dllDirectory, MetricsRecorderInterop.RecorderDllName);
             if (!File.Exists(dllFile))
             {
                 // If we didn't find the DLL in the given directory, see if it's just alongside Google.Draroro.Metrics.dll
-                dllFile = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "recorder_delegate_lib.dll");
+                dllFile = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), MetricsRecorderInterop.RecorderDllName);
                 // The directory passed in is tried first, then the directory of the executing
                 // assembly. If neither holds the library, construction still succeeds but the
                 // recorder stays uninitialized.
@@ -153,7 +153,7 @@ namespace Google.Draroro.Metrics
             // it.
             try
             {
-                SessionInvariants sessionInvariants = new SessionInvariants
+                return new SessionInvariants
                 {
                     Release = (releaseVersion == null) ? new ReleaseInvariants() : new ReleaseInvariants
                     {
@@ -171,7 +171,6 @@ namespace Google.Draroro.Metrics
                     Memory = GetMemoryInvariants(),
                     Motherboard = GetMotherboardInvariants(),
                 };
-                return sessionInvariants;
             }
             catch (Exception ex)
             {
@@ -247,7 +246,7 @@ namespace Google.Draroro.Metrics
             {
                 PartNum = memories.FirstOrDefault().PartNumber ?? "",
                 ClockSpeed = (int)(memories.FirstOrDefault().ConfiguredClockSpeed ?? 0u),
-                MemorySizeBytes = (long)memories.Sum(memory => (long)(memory.CapacityBytes ?? 0u)),
+                MemorySizeBytes = memories.Sum(memory => (long)(memory.CapacityBytes ?? 0u)),
                 SystemManagedPageFile = pageFileInfo.IsAutomaticManagedPageFile,
             };
         }
@@ -282,7 +281,7 @@ namespace Google.Draroro.Metrics
                 // A buffer left entirely zero is taken to mean the library wrote nothing, and an
                 // empty message is returned. An exception, on the other hand, returns null, so
                 // callers must handle both.
-                if (ByteArrayIsEmpty(proto))
+                if (ByteArrayIsAllZeros(proto))
                 {
                     _log.Error($"GetSessionInvariants buffer not populated by recorder library,", $"expected {proto.Length} bytes");
                     return new SessionInvariants();
@@ -765,10 +764,10 @@ namespace Google.Draroro.Metrics
             {
                 // The required statistics are checked before serializing. A missing one throws,
                 // which the catch below turns into a false return.
-                Require.True(recordDetails?.Statistics?.HasNumValues == true, null);
-                Require.True(recordDetails?.Statistics?.HasMean == true, null);
-                Require.True(recordDetails?.Statistics?.HasScaledVariance == true, null);
-                Require.NotNull(recordDetails?.Statistics?.KllSketch, null);
+                Require.True(recordDetails?.Statistics?.HasNumValues == true);
+                Require.True(recordDetails?.Statistics?.HasMean == true);
+                Require.True(recordDetails?.Statistics?.HasScaledVariance == true);
+                Require.NotNull(recordDetails?.Statistics?.KllSketch);
                 var recordDetailsProto = new byte[recordDetails.CalculateSize()];
                 recordDetails.WriteTo(new Google.Protobuf.CodedOutputStream(recordDetailsProto));
                 return MetricsRecorderInterop.MergeSummarizedMetric((int)eventCode, recordDetailsProto, recordDetailsProto.Length);
@@ -876,9 +875,9 @@ namespace Google.Draroro.Metrics
         }
 
         /// <summary>
-        /// An empty array counts as empty and returns true.
+        /// An empty array counts as all zeros and returns true.
         /// </summary>
-        private bool ByteArrayIsEmpty(byte[] byteArray)
+        private bool ByteArrayIsAllZeros(byte[] byteArray)
         {
             for (int i = 0; i < byteArray.Length; ++i)
             {
