@@ -32,7 +32,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib
         /// </summary>
         public void Initialize(OmahaChannel omahaChannel)
         {
-            var clientContext = new BattlestarClientContext { Version = "26.5.634.0", Channel = omahaChannel.ToString() };
+            var clientContext = new BattlestarClientContext { Version = BuildTimeConstants.Version, Channel = omahaChannel.ToString() };
             // gRPC metadata keys ending in "-bin" carry binary values, which the serialized client
             // context needs.
             var metadata = new Dictionary<string, byte[]> { { ClientContextExtensionKey, clientContext.ToByteArray() } };

@@ -12,11 +12,11 @@ namespace Google.Play.Games.BrandedInstaller.Lib
         /// </summary>
         static readonly string[] _expectedEntryNames =
         {
-            "UpdaterSetup.exe",
-            "CrashReporting.dll",
-            "crashpad_handler.exe",
-            "recorder_delegate_lib.dll",
-            "installer_phenotype_delegate_lib.dll"
+            FileNames.GoogleUpdateSetupExeName,
+            FileNames.CrashReportingDllName,
+            FileNames.CrashpadHandlerExeName,
+            FileNames.RecorderDelegateLibDllName,
+            FileNames.PhenotypeDelegateLibDllName
         };
 
         private static readonly Logger _log = Logger.ForEnclosingType();

@@ -7,9 +7,6 @@ public static class FileNames
 {
     public const string GoogleUpdateSetupExeName = "UpdaterSetup.exe";
     public const string CrashReportingDllName = "CrashReporting.dll";
-    /// <summary>
-    /// Same value as CrashMonitor.CrashpadHandlerFileName; change both together.
-    /// </summary>
     public const string CrashpadHandlerExeName = "crashpad_handler.exe";
     public const string RecorderDelegateLibDllName = "recorder_delegate_lib.dll";
     public const string PhenotypeDelegateLibDllName = "installer_phenotype_delegate_lib.dll";

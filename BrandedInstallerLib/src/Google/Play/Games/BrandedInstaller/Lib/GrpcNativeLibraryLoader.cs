@@ -14,7 +14,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib
 {
     public class GrpcNativeLibraryLoader : IDisposable
     {
-        private const string GrpcExtDll = "grpc_csharp_ext.x64.dll";
+        private const string GrpcExtDll = FileNames.GrpcCSharpExtX64Name;
         private static readonly Logger _log = Logger.ForEnclosingType();
         private IntPtr _grpcCSharpExtHModule;
         private readonly IKernel32NativeMethods _kernel32NativeMethods;

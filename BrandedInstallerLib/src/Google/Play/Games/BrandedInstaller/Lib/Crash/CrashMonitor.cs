@@ -19,10 +19,9 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Crash
     public class CrashMonitor : ICrashMonitor
     {
         /// <summary>
-        /// Must match FileNames.CrashpadHandlerExeName; Dispose also derives the process name from
-        /// it.
+        /// Dispose also derives the process name from it.
         /// </summary>
-        private const string CrashpadHandlerFileName = "crashpad_handler.exe";
+        private const string CrashpadHandlerFileName = FileNames.CrashpadHandlerExeName;
         private const string CrashProductSubType = "B2i2";
         private const string CrashLogFileName = "InstallerCrashReporting.log";
         private static readonly Logger _log = Logger.ForEnclosingType();

@@ -244,7 +244,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                 InstallingOmahaState = new InstallingOmahaState()
             });
 
-            var updaterPath = Path.Combine(_installRequest.TempWorkspaceFolder, "UpdaterSetup.exe");
+            var updaterPath = Path.Combine(_installRequest.TempWorkspaceFolder, FileNames.GoogleUpdateSetupExeName);
 
             // Runtime-only, machine-wide (needsadmin) silent install of the updater.
             const string updaterArgs = "/install \"runtime=true&needsadmin=true\" /silent";

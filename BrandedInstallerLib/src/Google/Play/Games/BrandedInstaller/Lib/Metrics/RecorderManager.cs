@@ -46,7 +46,7 @@ public class RecorderManager
     var clientInfo = new BattlestarClientInfo
     {
       BattlestarClientType = BattlestarClientInfo.Types.BattlestarClientType.Installer,
-      BuildVersion = "26.5.634.0"
+      BuildVersion = BuildTimeConstants.Version
     };
 
     var sessionInvariants = new SessionInvariants
@@ -138,9 +138,6 @@ public class RecorderManager
     sessionInvariants.Acquisition = acquisitionInvariant;
   }
 
-  /// <summary>
-  /// AppVersion here repeats the BuildVersion literal in the client info, so keep the two in step.
-  /// </summary>
   private RecordDetails CreateRecordDetailsTemplate(
     BattlestarBrandedInstallerTag.Types.LoggingData? loggingData,
     BattlestarInstallerParams? installerParams,
@@ -154,7 +151,7 @@ public class RecorderManager
       {
         InstallerReleaseInvariants = new ReleaseInvariants
         {
-          AppVersion = "26.5.634.0",
+          AppVersion = BuildTimeConstants.Version,
           ReleaseChannel = _installerEnvironment.InstallerReleaseChannel,
         },
         ProductReleaseInfo = new ReleaseInvariants

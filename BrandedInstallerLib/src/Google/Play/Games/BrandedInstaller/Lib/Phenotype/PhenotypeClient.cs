@@ -109,7 +109,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Phenotype {
                 var phenotypeLibrary = _phenotypeLibrary;
                 var clientInfo = new BattlestarClientInfo() {
                     BattlestarClientType = BattlestarClientInfo.Types.BattlestarClientType.Installer,
-                    BuildVersion = "26.5.634.0",
+                    BuildVersion = BuildTimeConstants.Version,
                 };
                 // Runs the blocking library call on the thread pool so the awaiting caller, such
                 // as the UI thread, is not blocked.
