@@ -81,7 +81,7 @@ namespace Google.Play.Games.OmahaInteg
         /// </summary>
         /// <param name="omahaClientStateKey">The ClientState key to check.</param>
         /// <returns>The result of reading and writing the `ap` value.</returns>
-        public static ApResult RemoveInstallParamsAndClearOemPresinstall(
+        public static ApResult RemoveInstallParamsAndClearOemPreinstall(
             bool removeInstallParams, RegistryKey omahaClientStateKey)
         {
             ApResult getApResult = ReadAp(omahaClientStateKey, out ApValue apValue);

@@ -119,22 +119,22 @@ namespace Google.Play.Games.OmahaInteg
                     ? stateValue
                     : 0);
                 OmahaUpdateStatus status = updateStatus;
-                Action promptAction;
+                Action proceedAction;
                 // Proceed advances only from Init to check, from UpdateAvailable to download, and
                 // from ReadyToInstall to install.
                 switch (updateStatus)
                 {
                     case OmahaUpdateStatus.Init:
-                        promptAction = CallCheckForUpdate;
+                        proceedAction = CallCheckForUpdate;
                         break;
                     case OmahaUpdateStatus.UpdateAvailable:
-                        promptAction = CallDownload;
+                        proceedAction = CallDownload;
                         break;
                     case OmahaUpdateStatus.ReadyToInstall:
-                        promptAction = CallInstall;
+                        proceedAction = CallInstall;
                         break;
                     default:
-                        promptAction = null;
+                        proceedAction = null;
                         break;
                 }
 
@@ -159,7 +159,7 @@ namespace Google.Play.Games.OmahaInteg
 
                 return new OmahaUpdateState(
                     status,
-                    promptAction,
+                    proceedAction,
                     cancelAction,
                     currentState.availableVersion,
                     currentState.bytesDownloaded,

@@ -182,18 +182,18 @@ namespace Google.Play.Games.ReleaseInfo
         private static string ComputeCompactHashVersion(string productId, string channelVersion, MD5 md5)
         {
             var idHash = GetIdHash(productId, md5);
-            var versionhash = "";
+            var versionHash = "";
 
             // A null or empty version adds nothing, which leaves a two-character key.
             if (!string.IsNullOrEmpty(channelVersion))
             {
-                versionhash = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(channelVersion)));
-                versionhash = versionhash.Substring(versionhash.Length - 2);
+                versionHash = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(channelVersion)));
+                versionHash = versionHash.Substring(versionHash.Length - 2);
             }
 
             // E.g. id hash "1A" and version hash "92" give "1A92", which the prod table maps to
             // Beta.
-            return idHash + versionhash;
+            return idHash + versionHash;
         }
     }
 }

@@ -79,10 +79,10 @@ public class ErrorPageViewModel : NavigationAwareBindableBase
         base.OnNavigatedTo(data);
         // Observation starts on every navigation and stops through NavigatedCancellationToken, so
         // revisiting the page never leaves an earlier loop running.
-        _ = ObserverStateAsync();
+        _ = ObserveStateAsync();
     }
 
-    private async Task ObserverStateAsync()
+    private async Task ObserveStateAsync()
     {
         await foreach (var state in _installerStateMachine.ObservableState.LatestChangesAsync(NavigatedCancellationToken))
         {

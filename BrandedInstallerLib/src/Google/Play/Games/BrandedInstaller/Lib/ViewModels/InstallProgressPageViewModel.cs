@@ -108,7 +108,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
             // Starting 10 points below zero makes a first reading of 0% count as significant, so
             // the first refresh always logs.
             _lastReportedProgress = -10.0; // Reset for new install, allowing an initial log at 0% if applicable
-            _ = ObserverStateAsync();
+            _ = ObserveStateAsync();
         }
 
         public override void OnNavigatedFrom()
@@ -121,7 +121,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
             _progressRefreshTimer?.Dispose();
         }
 
-        private async Task ObserverStateAsync()
+        private async Task ObserveStateAsync()
         {
             await foreach (InstallerState state in _installerStateMachine.ObservableState
                                                                          .LatestChangesAsync(NavigatedCancellationToken))

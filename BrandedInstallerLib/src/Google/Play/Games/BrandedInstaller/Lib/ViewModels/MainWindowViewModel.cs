@@ -70,14 +70,14 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
                 if (state == null)
                     continue;
 
-                if (state.Tag?.SingleGameBranding is { } brandedState)
+                if (state.Tag?.SingleGameBranding is { } branding)
                 {
                     // A branded tag without a background image keeps the default URL, with
                     // HasCustomImage false.
-                    HasCustomImage = brandedState.BackgroundImage?.Url is { Length: > 0 };
-                    BackgroundImageUrl = HasCustomImage ? brandedState.BackgroundImage.Url : DefaultBackgroundImageUrl;
+                    HasCustomImage = branding.BackgroundImage?.Url is { Length: > 0 };
+                    BackgroundImageUrl = HasCustomImage ? branding.BackgroundImage.Url : DefaultBackgroundImageUrl;
 
-                    LogoImageUrl = brandedState.Logo?.Url;
+                    LogoImageUrl = branding.Logo?.Url;
                     break;
                 }
 

@@ -19,7 +19,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
     public class PageHeaderViewModel : BindableBase
     {
         private const string LearnMoreUri = "https://store.example/games";
-        private const string GoogleTosLinkPlaceholder = "{GPG_LEARN_MORE_LINK}";
+        private const string LearnMoreLinkPlaceholder = "{GPG_LEARN_MORE_LINK}";
 
         private static readonly Logger _log = Logger.ForEnclosingType();
 
@@ -48,11 +48,11 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
                     switch (part)
                     {
                         // Insert an inline hyperlink box for each area requiring hypertext
-                        case GoogleTosLinkPlaceholder:
-                            var googleTosHyperlink = new Hyperlink { NavigateUri = new Uri(LearnMoreUri) };
-                            googleTosHyperlink.Inlines.Add(Resources.GooglePlayGamesLearnMoreHyperlinkText);
-                            googleTosHyperlink.RequestNavigate += HyperlinkRequestNavigate;
-                            BrandedInstallerLearnMoreInlines.Add(googleTosHyperlink);
+                        case LearnMoreLinkPlaceholder:
+                            var learnMoreHyperlink = new Hyperlink { NavigateUri = new Uri(LearnMoreUri) };
+                            learnMoreHyperlink.Inlines.Add(Resources.GooglePlayGamesLearnMoreHyperlinkText);
+                            learnMoreHyperlink.RequestNavigate += HyperlinkRequestNavigate;
+                            BrandedInstallerLearnMoreInlines.Add(learnMoreHyperlink);
                             break;
                         default:
                             // Insert plain text

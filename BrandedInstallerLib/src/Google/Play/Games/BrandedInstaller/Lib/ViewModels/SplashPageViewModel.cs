@@ -21,10 +21,10 @@ public class SplashPageViewModel : NavigationAwareBindableBase
     {
         base.OnNavigatedTo(data);
         // Not awaited; the loop runs until NavigatedCancellationToken is cancelled.
-        ObserverStateAsync();
+        ObserveStateAsync();
     }
 
-    private async Task ObserverStateAsync()
+    private async Task ObserveStateAsync()
     {
         // Only the latest state changes are observed, so intermediate states may be skipped.
         await foreach (var state in _installerStateMachine.ObservableState.LatestChangesAsync(NavigatedCancellationToken))
