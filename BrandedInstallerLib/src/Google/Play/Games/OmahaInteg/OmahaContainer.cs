@@ -115,10 +115,9 @@ namespace Google.Play.Games.OmahaInteg
                 int stateValue = currentState.stateValue;
                 // Unrecognised state values map to Unknown, which gets neither a proceed nor a
                 // cancel action.
-                var updateStatus = (OmahaUpdateStatus)(Enum.IsDefined(typeof(OmahaUpdateStatus), stateValue)
-                    ? stateValue
-                    : 0);
-                OmahaUpdateStatus status = updateStatus;
+                var updateStatus = Enum.IsDefined(typeof(OmahaUpdateStatus), stateValue)
+                    ? (OmahaUpdateStatus)stateValue
+                    : OmahaUpdateStatus.Unknown;
                 Action proceedAction;
                 // Proceed advances only from Init to check, from UpdateAvailable to download, and
                 // from ReadyToInstall to install.
@@ -158,7 +157,7 @@ namespace Google.Play.Games.OmahaInteg
                 }
 
                 return new OmahaUpdateState(
-                    status,
+                    updateStatus,
                     proceedAction,
                     cancelAction,
                     currentState.availableVersion,
@@ -216,9 +215,9 @@ namespace Google.Play.Games.OmahaInteg
         internal OmahaAppCommandState ReadAppCommandState()
         {
             uint appCommandStatus = _appCommandObject.status;
-            var status = (OmahaAppCommandStatus)(Enum.IsDefined(typeof(OmahaAppCommandStatus), appCommandStatus)
-                ? appCommandStatus
-                : 0u);
+            var status = Enum.IsDefined(typeof(OmahaAppCommandStatus), appCommandStatus)
+                ? (OmahaAppCommandStatus)appCommandStatus
+                : OmahaAppCommandStatus.Unknown;
             return new OmahaAppCommandState(status, _appCommandObject.exitCode, null);
         }
 

@@ -149,7 +149,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Crash
                 // For instance Breakpad handler calls in the C# Crash lib, and DotNet PInvokeStubForCalliExecutor 
                 while (_kernel32NativeMethods.FreeLibrary(hModule))
                 {
-                };
+                }
             }
             catch (Exception e)
             {

@@ -106,14 +106,13 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Phenotype {
                 // Kept in a field so the delegate passed to the native library stays reachable
                 // while the library may call it.
                 _eventCallback = OnPhenotypeEvent;
-                var phenotypeLibrary = _phenotypeLibrary;
                 var clientInfo = new BattlestarClientInfo() {
                     BattlestarClientType = BattlestarClientInfo.Types.BattlestarClientType.Installer,
                     BuildVersion = BuildTimeConstants.Version,
                 };
                 // Runs the blocking library call on the thread pool so the awaiting caller, such
                 // as the UI thread, is not blocked.
-                _flags = await Task.Run(() => phenotypeLibrary.GetExperimentFlags(
+                _flags = await Task.Run(() => _phenotypeLibrary.GetExperimentFlags(
                     libraryDirectory, storageFilename, clientInfo, _eventCallback, timeout));
                 // Overrides are applied before _isInitialized is set, so GetFlags never returns
                 // flags that lack them.

@@ -1,5 +1,6 @@
 using Google.Play.Games.BrandedInstaller.Lib.Proto;
 using Google.Play.Games.BrandedInstaller.Lib.Properties.ErrorMessages;
+using Google.Play.Games.InstallerTools;
 using System.Collections.Generic;
 
 namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
@@ -34,7 +35,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
                     ErrorMessages.InstallAgainOrOnDifferentNetworkText,
                     Action: InstallerErrorActionType.TryAgain)
             },
-            { 10901,
+            { (int)CipInstallerExitCode.InstallBootstrapperFailed,
                 new ErrorInfo(
                     ErrorMessages.UnexpectedErrorText,
                     ErrorMessages.TryInstallingAgainOrRestartText,
@@ -94,14 +95,14 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
                     ErrorMessages.Need10GBOfSpaceText,
                     Action: InstallerErrorActionType.TryAgain)
             },
-            { 10703, // 0x29CF
+            { (int)CipInstallerExitCode.DecompressFilesFailed,
                 new ErrorInfo(
                     ErrorMessages.NotEnoughStorageToContinueText,
                     ErrorMessages.Need10GBOfSpaceText,
                     Action: InstallerErrorActionType.TryAgain,
                     IsUncertainDiskSpaceError: true)
             },
-            { 90101,
+            { (int)CipInstallerExitCode.InsufficientDiskSpace,
                 new ErrorInfo(
                     ErrorMessages.NotEnoughStorageToContinueText,
                     ErrorMessages.Need10GBOfSpaceText,
@@ -128,7 +129,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
                     Action: InstallerErrorActionType.TryAgain,
                     IsUncertainDiskSpaceError: true)
             },
-            { 10101, // 0x2775
+            { (int)CipInstallerExitCode.PrereqWindows10,
                 new ErrorInfo(
                     ErrorMessages.WindowsVersionOutOfDateText,
                     ErrorMessages.UpdateWindowsVersionText,

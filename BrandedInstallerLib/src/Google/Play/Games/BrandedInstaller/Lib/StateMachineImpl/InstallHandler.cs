@@ -347,7 +347,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             errorTitle: Resources.InstallationErrorTitle,
             errorMessage: Resources.InstallationUnknownErrorCode.Replace(
                 "{ERROR_CODE}",
-                string.Format($"NN{exitCode}")),
+                $"NN{exitCode}"),
             errorCode: (int)exitCode,
             installerStageCode: "NN");
       }
@@ -480,7 +480,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
               errorTitle: Resources.InstallationErrorTitle,
               errorMessage: Resources.InstallationUnknownErrorCode.Replace(
                   "{ERROR_CODE}",
-                  string.Format($"NU{hResult:X8}")),
+                  $"NU{hResult:X8}"),
               errorCode: hResult,
               installerStageCode: "NU");
           return;
@@ -492,8 +492,8 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
               errorTitle: Resources.InstallationErrorTitle,
               errorMessage: Resources.InstallationUnknownErrorCode.Replace(
                   "{ERROR_CODE}",
-                  string.Format($"NU{request.TerminatedWithInstallOmahaErrorState.ExitCode}")),
-              errorCode: request.TerminatedWithInstallOmahaErrorState.ExitCode,
+                  $"NU{exitCode}"),
+              errorCode: exitCode,
               installerStageCode: "NU");
           return;
         case InstallStatusChangedRequest.RequestStateOneofCase.TerminatedWithInstallerErrorState:
@@ -504,7 +504,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
               errorTitle: Resources.InstallationErrorTitle,
               errorMessage: request.TerminatedWithInstallerErrorState.InstallerErrorMessage
                   + " "
-                  + string.Format($"(NC{cipInstallerExitCode})"),
+                  + $"(NC{cipInstallerExitCode})",
               errorCode: cipInstallerExitCode,
               installerStageCode: "NC");
           return;
@@ -647,9 +647,8 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
       {
         // With enough space on both drives, the disk-space message would mislead. A generic
         // retry-or-restart message replaces it.
-        var title = ErrorMessages.UnexpectedErrorText;
         return new ErrorMappings.ErrorInfo(
-            title,
+            ErrorMessages.UnexpectedErrorText,
             ErrorMessages.TryInstallingAgainOrRestartText,
             InstallerErrorActionType.CloseInstaller,
             false);
