@@ -337,7 +337,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Installing
                     // user cancel waits for a Downloading state.
                     foreach (var updateState in runner.PollUntilDone())
                     {
-                        // Cancellation is put in an if statement because canceling once Omaha is installed returns a Faliure
+                        // Cancellation is put in an if statement because canceling once Omaha is installed returns a Failure
                         if (installCancelToken.IsCancellationRequested && !cancelCalled &&
                             updateState.Status == OmahaUpdateStatus.Downloading)
                         {

@@ -19,7 +19,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.Phenotype
         // storageFilename: name of a file to store flag data in. This folder will be created if it doesn't exist.
         Task<PhenotypeInitializationResult> InitializeAsync(string libraryDirectory, string storageFilename, IMetricsRecorder metricsRecorder, TimeSpan timeout);
 
-        // flagsOverride: which flags to override, only override a flag when it has a value.
+        // overrides: which flags to override, only override a flag when it has a value.
         void SetFlagOverrides(IInstallerPhenotypeFlagOverrides overrides);
     }
 

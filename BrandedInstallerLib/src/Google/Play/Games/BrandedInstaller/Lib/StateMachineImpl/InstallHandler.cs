@@ -89,7 +89,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
         // Install is valid only from the before-install state. Any other state fails the check.
         var beforeInstallState = NotNull(state.BeforeInstall, "Invalid state for Install()");
         _installFolder = GetInstallFolder(beforeInstallState);
-        // An existing install always counts as ExistingInstallFolder. Otherwise the fixed folder
+        // An existing install always counts as Inherited. Otherwise the fixed folder
         // is compared with the default to tell the default case from a custom one.
         _installerFolderType = beforeInstallState.HasExistingInstall
             ? BattlestarInstallerFolderType.Inherited
@@ -274,7 +274,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
     /// <summary>
     /// Wait for the elevated process exits. If the exit code is nonzero and the
     /// installation is not completed, set the installer state by mutex.
-    /// This method is supposed to be token by a Task.Run, its task is not observed.
+    /// This method is supposed to be started by a Task.Run, its task is not observed.
     /// </summary>
     private async Task WaitForProcessExitAsync(Process elevatedProcess)
     {

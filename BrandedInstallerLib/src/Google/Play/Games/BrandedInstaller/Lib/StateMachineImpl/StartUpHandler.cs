@@ -167,7 +167,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             // environment's default tag, so from here on the tag is never null.
             ValidateOrFixTag(ref tag, out productOmahaChannel, out productReleaseChannel);
 
-            // Tell the feeedback uploader the channel now, so it can check for new releases.
+            // Tell the feedback uploader the channel now, so it can check for new releases.
             _feedbackUploader.Initialize(productOmahaChannel);
 
             string languageCode = null;
@@ -225,7 +225,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.StateMachineImpl
             }
             _recorder.LogInstantEvent(BattlestarEventCode.InstallerFirstHeartbeat, CreateLaunchBattlestarRecordDetails(tag.DeepLink));
 
-            // Log if we failed to parse the embedded Omaha parameters as opposed to a blatent tester misconfigure.
+            // Log if we failed to parse the embedded Omaha parameters as opposed to a blatant tester misconfigure.
             if (failedToParseTag)
             {
                 _recorder.LogInstantEvent(BattlestarEventCode.BatInvalidInstallerTag);
