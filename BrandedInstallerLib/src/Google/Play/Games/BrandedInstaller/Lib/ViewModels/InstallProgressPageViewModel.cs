@@ -107,7 +107,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
             base.OnNavigatedTo(data);
             // Starting 10 points below zero makes a first reading of 0% count as significant, so
             // the first refresh always logs.
-            _lastReportedProgress = -10.0; // Reset for new install, allowing an initial log at 0% if applicable
+            _lastReportedProgress = -ProgressPercentageSignificanceThreshold; // Reset for new install, allowing an initial log at 0% if applicable
             _ = ObserveStateAsync();
         }
 
@@ -301,7 +301,7 @@ namespace Google.Play.Games.BrandedInstaller.Lib.ViewModels
             _progressStopwatch.Restart();
             _lastLogTimeSeconds = 0.0;
             // Same sentinel as on navigation, so the first install-stage reading is logged.
-            _lastReportedProgress = -10.0;
+            _lastReportedProgress = -ProgressPercentageSignificanceThreshold;
         }
 
         private string GetBytesAsString(uint bytes)
