@@ -11,9 +11,11 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using Google.Play.Games.Gateway;
 using Google.Play.Gateway.Adapter.Battlestar.V1.Proto;
 using Google.Protobuf;
 using Grpc.Core;
@@ -41,6 +43,13 @@ namespace FeedbackStandIn
                 "UploadFeedback",
                 Marshallers.Create(m => m.ToByteArray(), UploadFeedbackRequest.Parser.ParseFrom),
                 Marshallers.Create(m => m.ToByteArray(), UploadFeedbackResponse.Parser.ParseFrom));
+            // Grpc.Core's net45 build takes every 64-bit process for x64; on arm64 it is pointed at the
+            // arm64 native library that the library's build copies beside Grpc.Core.dll.
+            if (RuntimeInformation.ProcessArchitecture == Architecture.Arm64 && GrpcChannelCreator.CsharpExtOverrideLocation == null)
+            {
+                GrpcChannelCreator.CsharpExtOverrideLocation = Path.Combine(
+                    Path.GetDirectoryName(typeof(Server).Assembly.Location), "libgrpc_csharp_ext.arm64.so");
+            }
             _server = new Server
             {
                 Services = { ServerServiceDefinition.CreateBuilder().AddMethod(uploadFeedback, UploadFeedback).Build() },
